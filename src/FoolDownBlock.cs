@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Trigger that sends any player or enemy entering it into the fall state.
+/// </summary>
+public class FoolDownBlock : MonoBehaviour {
+
+	void OnTriggerEnter2D(Collider2D col){
+		if(col.gameObject.tag == "Player"){
+			col.gameObject.GetComponent<PlayerScript>().FoolDown();
+		}else if(col.gameObject.tag == "Enemy"){
+			col.gameObject.GetComponent<EnemyScript>().FoolDown();
+		}
+	}
+}
