@@ -1,0 +1,68 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityHost;
+
+/// <summary>
+/// Small helpers for the scene builders: plain objects and the UI fields an inspector would hold.
+/// </summary>
+public static class Kit
+{
+	static readonly Type[] plain = { typeof(GameObject), typeof(Transform), typeof(Text), typeof(Image), typeof(Button), typeof(Slider), typeof(SpriteRenderer), typeof(Animator), typeof(AudioSource), typeof(Rigidbody2D), typeof(Sprite), typeof(AudioClip) };
+
+	public static GameObject Obj(string name, GameObject parent = null, bool active = true)
+	{
+		GameObject obj = new GameObject(name);
+		if (parent != null) obj.transform.parent = parent.transform;
+		obj.SetActive(active);
+		return obj;
+	}
+
+	public static T Add<T>(string name, GameObject parent = null, bool active = true) where T : Component
+	{
+		return Obj(name, parent, active).AddComponent<T>();
+	}
+
+	/// <summary>
+	/// Fills each empty public field of the plain UI and art types with a new child (or a blank
+	/// asset); arrays get the length given by name, e.g. ("text", 5), else they are left empty.
+	/// </summary>
+	public static T Fill<T>(T comp, params (string name, int length)[] lengths) where T : Component
+	{
+		foreach (FieldInfo f in comp.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			Type type = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+			if (Array.IndexOf(plain, type) < 0 || f.GetValue(comp) is object v && !(v is UnityEngine.Object o && o == null) && !(v is Array a0 && a0.Length == 0)) continue;
+			if (!f.FieldType.IsArray)
+			{
+				f.SetValue(comp, Make(type, f.Name, comp.gameObject));
+				continue;
+			}
+			int n = 0;
+			foreach (var l in lengths) if (l.name == f.Name) n = l.length;
+			Array arr = Array.CreateInstance(type, n);
+			for (int i = 0; i < n; i++) arr.SetValue(Make(type, f.Name + i, comp.gameObject), i);
+			f.SetValue(comp, arr);
+		}
+		return comp;
+	}
+
+	static object Make(Type type, string name, GameObject parent)
+	{
+		if (type == typeof(Sprite)) return new Sprite { name = name };
+		if (type == typeof(AudioClip)) return new AudioClip { name = name };
+		GameObject obj = Obj(name, parent);
+		if (type == typeof(GameObject)) return obj;
+		if (type == typeof(Transform)) return obj.transform;
+		if (type == typeof(Button)) obj.AddComponent<Image>();
+		return obj.AddComponent(type);
+	}
+
+	public static Sprite[] Sprites(int n)
+	{
+		Sprite[] s = new Sprite[n];
+		for (int i = 0; i < n; i++) s[i] = new Sprite { name = "sprite" + i };
+		return s;
+	}
+}

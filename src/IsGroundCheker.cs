@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class IsGroundCheker : MonoBehaviour {
+	public bool IsGround(){ return true; }
+}

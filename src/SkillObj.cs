@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SkillObj : MonoBehaviour {
+	public int[,] skillData;
+	public int skillIndex;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// HomeControolerが参照するだけのウィンドウ
+public class SkillWindow : MonoBehaviour {
+}

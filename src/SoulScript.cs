@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SoulScript : MonoBehaviour {
+	public int soulNum;
+	public void DoStart(){}
+}
