@@ -1,3 +1,7 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using UnityHost;
 
@@ -26,10 +30,34 @@ public static class Scenes
 	{
 		Host.Reset();
 		if (prefsFile != null) Host.UsePrefsFile(prefsFile);
-		typeof(GlobalParam).TypeInitializer.Invoke(null, null);
-		typeof(GetState).TypeInitializer?.Invoke(null, null);
+		ResetStatics();
 		Host.SceneBuilder = Build;
 		StageResources.Register();
 		Host.LoadScene(scene);
+	}
+
+	static Dictionary<FieldInfo, object> firstValues;
+
+	/// <summary>
+	/// The game's statics back to the values they had when the program started.
+	/// </summary>
+	static void ResetStatics()
+	{
+		if (firstValues == null)
+		{
+			firstValues = new Dictionary<FieldInfo, object>();
+			foreach (Type t in new[] { typeof(GlobalParam), typeof(GetState) })
+			{
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				{
+					if (!f.IsLiteral) firstValues[f] = f.GetValue(null) is Array a ? a.Clone() : f.GetValue(null);
+				}
+			}
+		}
+		foreach (var kv in firstValues)
+		{
+			object v = kv.Value is Array a ? a.Clone() : kv.Value is ICollection ? Activator.CreateInstance(kv.Key.FieldType) : kv.Value;
+			kv.Key.SetValue(null, v);
+		}
 	}
 }

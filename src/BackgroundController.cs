@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// A background layer that follows the camera.
+/// </summary>
 public class BackgroundController : MonoBehaviour {
 	public SettingManerger setting;
 }

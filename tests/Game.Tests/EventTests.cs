@@ -22,7 +22,7 @@ public class EventTests : TestBase
 		for (int line = 1; line < 16; line++)
 		{
 			Do("key mouse");
-			Run(3.2f);
+			Run(3.4f);
 		}
 		Assert.Equal("グウェインは\n\nアレスに復讐を果たすべく\n\nかつての力を取り戻す旅に\n\n出たのだった", Label(0));
 		Do("key mouse");

@@ -1,0 +1,78 @@
+using UnityEngine;
+using UnityHost;
+
+/// <summary>
+/// Blank placeholders for every prefab FloorBuilder loads from Resources: floors (each a ground
+/// box with ObjGrupe, most with an enemy, tier-1 floors with a hole), goal floors with their "Goal" trigger and boss,
+/// backgrounds and stage objects, for stages 0-3.
+/// </summary>
+public static class StageResources
+{
+	static GameObject shot;
+
+	public static void Register()
+	{
+		shot = Host.Prefab("EnemyShot");
+		shot.tag = "EnemyShot";
+		shot.AddComponent<EnemyShot>();
+		shot.AddComponent<Rigidbody2D>();
+		shot.AddComponent<CircleCollider2D>().isTrigger = true;
+		shot.AddComponent<SpriteRenderer>();
+		for (int s = 0; s < GameData.StageDatas.GetLength(0); s++)
+		{
+			Host.AddResource("StageObj/DefaltFloor_" + s, Floor("DefaltFloor_" + s, -1));
+			// GetBossNum: 0 no boss, 1 the mid-boss, 2 area 9's boss, 3 area 10's last boss (43)
+			for (int b = 0; b < 4; b++)
+			{
+				GameObject goal = Floor("GoalFloor_" + s + "_" + b, b == 0 ? -1 : b == 3 ? 43 : s * 13 + 12);
+				MainScene.Box("Goal", goal, "Goal", new Vector2(0.5f, 2f)).transform.localPosition = new Vector3(1.1f, 0.5f, 0);
+				Host.AddResource("StageObj/GoalFloor_" + s + "_" + b, goal);
+			}
+			for (int k = 0; k < 2; k++)
+			{
+				GameObject bg = Host.Prefab("BackBround" + s + "_" + k);
+				for (int n = 0; n < 2; n++) Kit.Add<BackgroundController>("Layer" + n, bg);
+				Host.AddResource("StageObj/BackGround/BackBround" + s + "_" + k, bg);
+			}
+			if (GameData.StageDatas[s, 6] == 1) Host.AddResource("StageObj/StageObj/StageObj_" + s, Host.Prefab("StageObj_" + s));
+			for (int i = 0; i < 6; i++)
+				for (int e = 0; e < GameData.StageDatas[s, i]; e++)
+					Host.AddResource("StageObj/Level" + i + "/Stage" + s + "/Ground" + s + "_" + i + "_" + e, Floor("Ground" + s + "_" + i + "_" + e, i == 0 && e == 1 ? -1 : s * 13 + (i * 2 + e) % 12, i == 1));
+		}
+	}
+
+	static GameObject Floor(string name, int enemy, bool hole = false)
+	{
+		GameObject f = Host.Prefab(name);
+		f.AddComponent<ObjGrupe>();
+		MainScene.Box("Ground", f, "Ground", new Vector2(2.5f, 0.2f));
+		if (hole) MainScene.Box("Hole", f, "Untagged", new Vector2(0.5f, 0.2f)).AddComponent<FoolDownBlock>().transform.localPosition = new Vector3(-0.8f, -0.3f, 0);
+		if (enemy >= 0) Enemy(enemy, f).transform.localPosition = new Vector3(0.6f, 0.1f, 0);
+		return f;
+	}
+
+	/// <summary>
+	/// An enemy of that id (a prefab part under parent, or a prefab of its own); flyers are
+	/// kinematic.
+	/// </summary>
+	public static GameObject Enemy(int id, GameObject parent = null)
+	{
+		GameObject e = parent == null ? Host.Prefab("Enemy" + id) : Kit.Obj("Enemy" + id, parent);
+		e.tag = "Enemy";
+		EnemyScript es = e.AddComponent<EnemyScript>();
+		es.enemyID = id;
+		int move = EnemyData.EnemyDatas[id, 9];
+		e.AddComponent<Rigidbody2D>().bodyType = move == 7 || move == 8 ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic;
+		e.AddComponent<Animator>();
+		e.AddComponent<SpriteRenderer>();
+		e.AddComponent<CapsuleCollider2D>();
+		es.HPBarPoint = Kit.Obj("HPBarPoint", e).transform;
+		es.HPBarPoint.localPosition = new Vector3(0, 0.5f, 0);
+		es.SpornPoint = Kit.Obj("SpornPoint", e).transform;
+		es.attackCollider = MainScene.Box("Attack", e, "EnemyAttack", new Vector2(0.3f, 0.3f), false);
+		es.attackCollider.transform.localPosition = new Vector3(-0.25f, 0.2f, 0);
+		es.isGroundCheker = MainScene.Box("GroundCheker", e, "Untagged", new Vector2(0.2f, 0.1f)).AddComponent<IsGroundCheker>();
+		es.enemyShotObj = shot;
+		return e;
+	}
+}
