@@ -52,8 +52,8 @@ public static class Commands
 	}
 
 	/// <summary>
-	/// A button's click: a public handler of the active component of that type, or of the named
-	/// object's, with its arguments read as the handler's parameters ask.
+	/// A button's click: a public handler of the component of that type (an active one first), or
+	/// of the named object's, with its arguments read as the handler's parameters ask.
 	/// </summary>
 	static string Click(string[] w)
 	{
@@ -69,17 +69,16 @@ public static class Commands
 		int dot = head.LastIndexOf('.');
 		if (dot < 0) return "unknown command " + w[0];
 		string typeName = head.Substring(0, dot), method = head.Substring(dot + 1);
+		// An active one first; a button may also call a component whose window is hidden.
 		MonoBehaviour target = null;
 		foreach (GameObject obj in named != null ? new System.Collections.Generic.List<GameObject> { named } : Host.Objects())
 		{
-			if (named == null && !obj.activeInHierarchy) continue;
 			foreach (MonoBehaviour m in obj.GetComponents<MonoBehaviour>())
 			{
-				if (m.GetType().Name == typeName) target = m;
+				if (m.GetType().Name == typeName && (target == null || obj.activeInHierarchy && !target.gameObject.activeInHierarchy)) target = m;
 			}
-			if (target != null) break;
 		}
-		if (target == null) return "no active " + typeName;
+		if (target == null) return "no " + typeName;
 		MethodInfo mi = target.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance);
 		if (mi == null) return "no handler " + head;
 		ParameterInfo[] ps = mi.GetParameters();

@@ -59,6 +59,22 @@ public static class Kit
 		return obj.AddComponent(type);
 	}
 
+	/// <summary>
+	/// The scene's SettingManerger (tag "Setting") with its sound, stone atlas and ads.
+	/// </summary>
+	public static SettingManerger Setting()
+	{
+		SettingManerger setting = Add<SettingManerger>("Setting");
+		setting.gameObject.tag = "Setting";
+		setting.soundController = Fill(Add<SoundController>("Sound"), ("clip", 80));
+		setting.MaterialAtlas = Add<Atlas>("MaterialAtlas");
+		setting.MaterialAtlas.sprite = Sprites(ItemData.MaterialNameJp.Length);
+		setting.aDController = Add<ADController>("AD");
+		setting.aDController.setting = setting;
+		setting.aDController.unityAdsButton = setting.aDController.gameObject.AddComponent<UnityAdsButton>();
+		return setting;
+	}
+
 	public static Sprite[] Sprites(int n)
 	{
 		Sprite[] s = new Sprite[n];

@@ -10,14 +10,7 @@ public static class MainScene
 {
 	public static void Build()
 	{
-		SettingManerger setting = Kit.Add<SettingManerger>("Setting");
-		setting.gameObject.tag = "Setting";
-		setting.soundController = Kit.Fill(Kit.Add<SoundController>("Sound"), ("clip", 80));
-		setting.MaterialAtlas = Kit.Add<Atlas>("MaterialAtlas");
-		setting.MaterialAtlas.sprite = Kit.Sprites(ItemData.MaterialNameJp.Length);
-		setting.aDController = Kit.Add<ADController>("AD");
-		setting.aDController.setting = setting;
-		setting.aDController.unityAdsButton = setting.aDController.gameObject.AddComponent<UnityAdsButton>();
+		SettingManerger setting = Kit.Setting();
 		GameObject canvas = Kit.Obj("Canvas");
 		setting.damageCanvas = Kit.Obj("DamageCanvas");
 		setting.backSeet = Kit.Obj("BackSeet", canvas, false);
