@@ -1,12 +1,13 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
-/// Counts the "Ground" and "Block" colliders it touches; the ones it is placed on count from the
+/// Keeps the "Ground" and "Block" colliders it touches; the ones it is placed on count from the
 /// start.
 /// </summary>
 public class IsGroundCheker : MonoBehaviour {
 
-	int groundCount;
+	HashSet<Collider2D> grounds = new HashSet<Collider2D>();
 
 	void Start () {
 		Bounds my = GetComponent<Collider2D>().bounds;
@@ -14,24 +15,22 @@ public class IsGroundCheker : MonoBehaviour {
 			foreach(GameObject obj in GameObject.FindGameObjectsWithTag(tag)){
 				Collider2D col = obj.GetComponent<Collider2D>();
 				if(col != null && col.bounds.min.x < my.max.x && col.bounds.max.x > my.min.x && col.bounds.min.y < my.max.y && col.bounds.max.y > my.min.y){
-					groundCount++;
+					grounds.Add(col);
 				}
 			}
 		}
 	}
 
 	public bool IsGround(){
-		return groundCount > 0;
+		return grounds.Count > 0;
 	}
 
 	void OnTriggerEnter2D(Collider2D col){
 		if(col.gameObject.tag == "Ground" || col.gameObject.tag == "Block"){
-			groundCount++;
+			grounds.Add(col);
 		}
 	}
 	void OnTriggerExit2D(Collider2D col){
-		if((col.gameObject.tag == "Ground" || col.gameObject.tag == "Block") && groundCount > 0){
-			groundCount--;
-		}
+		grounds.Remove(col);
 	}
 }

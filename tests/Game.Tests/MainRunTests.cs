@@ -205,7 +205,7 @@ public class MainRunTests : MainTest
 		int plain = Strike(Spawn(1, 0.5f), Sword);
 		Assert.True(Strike(Spawn(1, 1), Sword) < plain);
 		GlobalParam.abirty[3] = 50;
-		Host.TriggerExit(pl.isGroundCheker.gameObject, "Ground");
+		foreach (GameObject g in GameObject.FindGameObjectsWithTag("Ground")) Host.TriggerExit(pl.isGroundCheker.gameObject, g);
 		Assert.Equal(plain + plain / 2, Strike(Spawn(1, 0.5f), Sword));
 		Host.Trigger(pl.isGroundCheker.gameObject, "Ground");
 		GlobalParam.abirty[6] = 990;
