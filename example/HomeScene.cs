@@ -2,6 +2,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityHost;
+using static Kit;
 
 /// <summary>
 /// Home: the character walks between three areas; the menus open windows that start hidden.
@@ -85,24 +86,7 @@ public static class HomeScene
 			help.titleLabel[i] = T("Label", b.gameObject);
 		}
 
-		DungeonControoler dc = home.dungeonControoler = Kit.Add<DungeonControoler>("DungeonWindow", canvas, false);
-		dc.setting = setting;
-		dc.clearTimeObj = Kit.Obj("ClearTime", dc.gameObject, false);
-		dc.clearTimeText = T("Text", dc.clearTimeObj);
-		dc.totalClearTimeObj = Kit.Obj("TotalClearTime", dc.gameObject, false);
-		dc.totalClearTimeText = T("Text", dc.totalClearTimeObj);
-		dc.plate = new DungeonPlate[5];
-		for (int i = 0; i < 5; i++)
-		{
-			DungeonPlate p = dc.plate[i] = Kit.Add<DungeonPlate>("DungeonPlate" + i, dc.gameObject, false);
-			p.button = Kit.Add<Button>("Button", p.gameObject);
-			p.buttonImage = p.button.gameObject.AddComponent<Image>();
-			p.textObj = new GameObject[4];
-			for (int j = 0; j < 4; j++) p.textObj[j] = Kit.Obj("Obj" + j, p.gameObject);
-			// 0 name, 1 number, 2 best time, 3 rewards, 4 what opens it
-			p.text = new[] { T("Name", p.gameObject), T("Num", p.gameObject), T("Best", p.textObj[1]), T("Reward", p.textObj[2]), T("Order", p.textObj[0]) };
-			T("Go", p.textObj[3], "挑戦できます");
-		}
+		home.dungeonControoler = DungeonWindow(setting, canvas);
 
 		DemonsBonusWindow dw = home.demonsBonusWindow = Kit.Add<DemonsBonusWindow>("DemonsBonusWindow", canvas, false);
 		dw.plate = new DemonsBonusPlate[9];
@@ -117,21 +101,7 @@ public static class HomeScene
 			T("Label", p.button.gameObject, "強化する");
 		}
 
-		YesNoButtonControoler yn = setting.yesNoButtonControoler = Kit.Add<YesNoButtonControoler>("YesNo", canvas);
-		yn.setting = setting;
-		yn.window = Kit.Obj("Window", yn.gameObject, false);
-		yn.text = T("Text", yn.window);
-		TyutorealControoler tc = setting.tyutorealControoler = Kit.Add<TyutorealControoler>("Tyutoreal", canvas);
-		tc.setting = setting;
-		tc.window = Kit.Obj("Window", tc.gameObject, false);
-		tc.text = T("Text", tc.window);
-	}
-
-	static Text T(string name, GameObject parent, string text = "")
-	{
-		Text t = Kit.Add<Text>(name, parent);
-		t.text = text;
-		return t;
+		Dialogs(setting, canvas);
 	}
 
 	/// <summary>

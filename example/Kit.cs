@@ -75,6 +75,55 @@ public static class Kit
 		return setting;
 	}
 
+	public static Text T(string name, GameObject parent, string text = "", bool active = true)
+	{
+		Text t = Add<Text>(name, parent, active);
+		t.text = text;
+		return t;
+	}
+
+	/// <summary>
+	/// The dungeon window with its five plates (Home and Main share it).
+	/// </summary>
+	public static DungeonControoler DungeonWindow(SettingManerger setting, GameObject canvas)
+	{
+		DungeonControoler dc = Add<DungeonControoler>("DungeonWindow", canvas, false);
+		dc.setting = setting;
+		dc.clearTimeObj = Obj("ClearTime", dc.gameObject, false);
+		dc.clearTimeText = T("Text", dc.clearTimeObj);
+		dc.totalClearTimeObj = Obj("TotalClearTime", dc.gameObject, false);
+		dc.totalClearTimeText = T("Text", dc.totalClearTimeObj);
+		dc.plate = new DungeonPlate[5];
+		for (int i = 0; i < 5; i++)
+		{
+			DungeonPlate p = dc.plate[i] = Add<DungeonPlate>("DungeonPlate" + i, dc.gameObject, false);
+			p.button = Add<Button>("Button", p.gameObject);
+			p.buttonImage = p.button.gameObject.AddComponent<Image>();
+			p.textObj = new GameObject[4];
+			for (int j = 0; j < 4; j++) p.textObj[j] = Obj("Obj" + j, p.gameObject);
+			// 0 name, 1 number, 2 best time, 3 rewards, 4 what opens it
+			p.text = new[] { T("Name", p.gameObject), T("Num", p.gameObject), T("Best", p.textObj[1]), T("Reward", p.textObj[2]), T("Order", p.textObj[0]) };
+			T("Go", p.textObj[3], "挑戦できます");
+		}
+		return dc;
+	}
+
+	/// <summary>
+	/// The yes/no question and the tutorial window; returns the question.
+	/// </summary>
+	public static YesNoButtonControoler Dialogs(SettingManerger setting, GameObject canvas)
+	{
+		YesNoButtonControoler yn = setting.yesNoButtonControoler = Add<YesNoButtonControoler>("YesNo", canvas);
+		yn.setting = setting;
+		yn.window = Obj("Window", yn.gameObject, false);
+		yn.text = T("Text", yn.window);
+		TyutorealControoler tc = setting.tyutorealControoler = Add<TyutorealControoler>("Tyutoreal", canvas);
+		tc.setting = setting;
+		tc.window = Obj("Window", tc.gameObject, false);
+		tc.text = T("Text", tc.window);
+		return yn;
+	}
+
 	public static Sprite[] Sprites(int n)
 	{
 		Sprite[] s = new Sprite[n];

@@ -2,6 +2,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityHost;
+using static Kit;
 
 /// <summary>
 /// Main: a run. The player, the floor builder, the battle screen and the windows of a run's end.
@@ -109,31 +110,9 @@ public static class MainScene
 		for (int i = 0; i < 5; i++) sc.rewardText[i] = T("Reward" + i, sc.gameObject);
 		sc.pointText = T("Point", sc.gameObject);
 
-		DungeonControoler dc = gc.dungeonControoler = Kit.Add<DungeonControoler>("DungeonWindow", canvas, false);
-		dc.setting = setting;
-		dc.clearTimeObj = Kit.Obj("ClearTime", dc.gameObject, false);
-		dc.clearTimeText = T("Text", dc.clearTimeObj);
-		dc.totalClearTimeObj = Kit.Obj("TotalClearTime", dc.gameObject, false);
-		dc.totalClearTimeText = T("Text", dc.totalClearTimeObj);
-		dc.plate = new DungeonPlate[5];
-		for (int i = 0; i < 5; i++)
-		{
-			DungeonPlate p = dc.plate[i] = Kit.Add<DungeonPlate>("DungeonPlate" + i, dc.gameObject, false);
-			p.button = Kit.Add<Button>("Button", p.gameObject);
-			p.buttonImage = p.button.gameObject.AddComponent<Image>();
-			p.textObj = new GameObject[4];
-			for (int j = 0; j < 4; j++) p.textObj[j] = Kit.Obj("Obj" + j, p.gameObject);
-			p.text = new[] { T("Name", p.gameObject), T("Num", p.gameObject), T("Best", p.textObj[1]), T("Reward", p.textObj[2]), T("Order", p.textObj[0]) };
-		}
+		gc.dungeonControoler = DungeonWindow(setting, canvas);
 
-		YesNoButtonControoler yn = setting.yesNoButtonControoler = gc.yesNoButtonControoler = Kit.Add<YesNoButtonControoler>("YesNo", canvas);
-		yn.setting = setting;
-		yn.window = Kit.Obj("Window", yn.gameObject, false);
-		yn.text = T("Text", yn.window);
-		TyutorealControoler tc = setting.tyutorealControoler = Kit.Add<TyutorealControoler>("Tyutoreal", canvas);
-		tc.setting = setting;
-		tc.window = Kit.Obj("Window", tc.gameObject, false);
-		tc.text = T("Text", tc.window);
+		gc.yesNoButtonControoler = Dialogs(setting, canvas);
 
 		FloorBuilder fb = setting.floorBuilder = Kit.Add<FloorBuilder>("FloorBuilder");
 		fb.setting = setting;
@@ -141,13 +120,6 @@ public static class MainScene
 		fb.floorMargin = 2.5f;
 		fb.yPos = -0.8f;
 		fb.Xpos = 2.5f;
-	}
-
-	static Text T(string name, GameObject parent, string text = "", bool active = true)
-	{
-		Text t = Kit.Add<Text>(name, parent, active);
-		t.text = text;
-		return t;
 	}
 
 	/// <summary>
