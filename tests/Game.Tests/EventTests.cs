@@ -8,6 +8,16 @@ public class EventTests : TestBase
 {
 	static string Label(int i) { return Host.Find("TextLabel" + i).GetComponent<Text>().text; }
 
+	// As GameControoler.GoEnding does after the last area, from a saved game.
+	void StartEnding()
+	{
+		Prefs();
+		PlayerPrefs.SetInt("GameDataInstance", 1);
+		Load("Home");
+		GlobalParam.endingFlg = true;
+		Host.LoadScene("Event");
+	}
+
 	[Fact]
 	public void NewSaveOpeningTypesEachLineAndTapsThroughToHome()
 	{
@@ -54,11 +64,7 @@ public class EventTests : TestBase
 	[Fact]
 	public void EndingAlternatesSpeakersStrikesAndSavesTheEnd()
 	{
-		Prefs();
-		PlayerPrefs.SetInt("GameDataInstance", 1);
-		Load("Home");
-		GlobalParam.endingFlg = true;
-		Host.LoadScene("Event");
+		StartEnding();
 		Run(4.1f);
 		Assert.Equal("久しいな\nアレス", Label(1));
 		Assert.True(Host.Find("charaText0").activeSelf);
@@ -100,11 +106,7 @@ public class EventTests : TestBase
 	[Fact]
 	public void EndingSkipOpensTheThankYouWindowAtOnce()
 	{
-		Prefs();
-		PlayerPrefs.SetInt("GameDataInstance", 1);
-		Load("Home");
-		GlobalParam.endingFlg = true;
-		Host.LoadScene("Event");
+		StartEnding();
 		Run(1.5f);
 		Do("OpningControoler.SkipButton");
 		Assert.True(Host.Find("endingWindow").activeSelf);
