@@ -14,5 +14,9 @@ public static class BarbarianScene
 		barbarian.transform.position = new Vector3(0, 0.02f, 0);
 		barbarian.gameObject.AddComponent<Animator>();
 		barbarian.gameObject.AddComponent<Rigidbody2D>();
+		// Its box reaches just below its feet, so its own ground ray starts inside it.
+		BoxCollider2D box = barbarian.gameObject.AddComponent<BoxCollider2D>();
+		box.size = new Vector2(0.5f, 1);
+		box.offset = new Vector2(0, 0.48f);
 	}
 }

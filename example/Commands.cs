@@ -52,50 +52,73 @@ public static class Commands
 	}
 
 	/// <summary>
-	/// A button's click: a public handler of the component of that type (an active one first), or
-	/// of the named object's, with its arguments read as the handler's parameters ask.
+	/// A tap on a control wired to Type.Method (on the named object's component for Name/Type.Method;
+	/// with a fixed argument, the command's argument picks the control): the first one enabled and
+	/// active in the hierarchy calls that handler, as in Unity; else nothing is called.
 	/// </summary>
 	static string Click(string[] w)
 	{
-		string head = w[0];
-		GameObject named = null;
+		string head = w[0], name = null;
 		int slash = head.LastIndexOf('/');
 		if (slash >= 0)
 		{
-			named = Host.Find(head.Substring(0, slash));
-			if (named == null) return "no object " + head.Substring(0, slash);
+			name = head.Substring(0, slash);
 			head = head.Substring(slash + 1);
 		}
 		int dot = head.LastIndexOf('.');
 		if (dot < 0) return "unknown command " + w[0];
 		string typeName = head.Substring(0, dot), method = head.Substring(dot + 1);
-		// An active one first; a button may also call a component whose window is hidden.
-		MonoBehaviour target = null;
-		foreach (GameObject obj in named != null ? new System.Collections.Generic.List<GameObject> { named } : Host.Objects())
+		Selectable refused = null;
+		foreach (GameObject obj in Host.Objects())
 		{
-			foreach (MonoBehaviour m in obj.GetComponents<MonoBehaviour>())
+			foreach (Selectable control in obj.GetComponents<Selectable>())
 			{
-				if (m.GetType().Name == typeName && (target == null || obj.activeInHierarchy && !target.gameObject.activeInHierarchy)) target = m;
+				foreach (var call in Host.Wired(control))
+				{
+					if (call.target == null || call.target.GetType().Name != typeName || call.method != method) continue;
+					if (name != null && !("/" + PathOf(call.target.gameObject)).EndsWith("/" + name)) continue;
+					if (call.arg != null && w.Length > 1 && !call.arg.Equals(Arg(w[1], call.arg.GetType()))) continue;
+					if (control.enabled && obj.activeInHierarchy) return Call(call.target, method, call.arg, w);
+					if (refused == null || obj.activeInHierarchy && !refused.gameObject.activeInHierarchy) refused = control;
+				}
 			}
 		}
-		if (target == null) return "no " + typeName;
+		if (refused == null) return "no button for " + w[0];
+		return Kind(refused) + PathOf(refused.gameObject) + (refused.gameObject.activeInHierarchy ? " is off" : " is hidden");
+	}
+
+	/// <summary>
+	/// The handler with the fixed argument, or with the command's arguments read as its parameters ask.
+	/// </summary>
+	static string Call(MonoBehaviour target, string method, object arg, string[] w)
+	{
 		MethodInfo mi = target.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance);
-		if (mi == null) return "no handler " + head;
+		if (mi == null) return "no handler " + w[0];
 		ParameterInfo[] ps = mi.GetParameters();
 		object[] args = new object[ps.Length];
-		for (int i = 0; i < ps.Length; i++)
-		{
-			string a = i + 1 < w.Length ? w[i + 1] : "0";
-			Type t = ps[i].ParameterType;
-			args[i] = t == typeof(string) ? a : t == typeof(bool) ? (object)(a == "true" || a == "1") : Convert.ChangeType(a, t, CultureInfo.InvariantCulture);
-		}
+		for (int i = 0; i < ps.Length; i++) args[i] = arg ?? Arg(i + 1 < w.Length ? w[i + 1] : "0", ps[i].ParameterType);
 		mi.Invoke(target, args);
 		Host.Step();
 		return "";
 	}
 
+	static object Arg(string a, Type t)
+	{
+		return t == typeof(string) ? a : t == typeof(bool) ? (object)(a == "true" || a == "1") : Convert.ChangeType(a, t, CultureInfo.InvariantCulture);
+	}
+
+	static string Kind(Selectable control) { return control is Slider ? "slider " : "button "; }
+
+	static string PathOf(GameObject obj)
+	{
+		string path = obj.name;
+		for (Transform p = obj.transform.parent; p != null; p = p.parent) path = p.gameObject.name + "/" + path;
+		return path;
+	}
+
 	/// <summary>
-	/// Every active text on the screen with its object's path.
+	/// Every active text on the screen with its object's path, then the visible buttons (and sliders)
+	/// with what each calls, as a command taps it; "(off)" marks one switched off.
 	/// </summary>
 	public static string Shown()
 	{
@@ -104,9 +127,23 @@ public static class Commands
 		{
 			Text text = obj.GetComponent<Text>();
 			if (text == null || !text.isActiveAndEnabled || string.IsNullOrEmpty(text.text)) continue;
-			string path = obj.name;
-			for (Transform p = obj.transform.parent; p != null; p = p.parent) path = p.gameObject.name + "/" + path;
-			sb.Append(path).Append(": ").Append(text.text.Replace("\n", " ")).Append('\n');
+			sb.Append(PathOf(obj)).Append(": ").Append(text.text.Replace("\n", " ")).Append('\n');
+		}
+		foreach (GameObject obj in Host.Objects())
+		{
+			foreach (Selectable control in obj.GetComponents<Selectable>())
+			{
+				if (!obj.activeInHierarchy || Host.Wired(control).Count == 0) continue;
+				sb.Append(Kind(control)).Append(PathOf(obj)).Append(control.enabled ? ":" : " (off):");
+				string sep = " ";
+				foreach (var call in Host.Wired(control))
+				{
+					sb.Append(sep).Append(call.target.name).Append('/').Append(call.target.GetType().Name).Append('.').Append(call.method);
+					if (call.arg != null) sb.Append(' ').Append(call.arg is bool on ? (on ? "true" : "false") : call.arg);
+					sep = ", ";
+				}
+				sb.Append('\n');
+			}
 		}
 		return sb.ToString().TrimEnd('\n');
 	}

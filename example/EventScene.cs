@@ -17,6 +17,8 @@ public static class EventScene
 		op.TextLabel = new[] { Label("TextLabel0", op.seenObj), Label("TextLabel1", op.charaText[0]), Label("TextLabel2", op.charaText[1]) };
 		op.endingWindow = Kit.Obj("endingWindow", null, false);
 		Kit.Add<Text>("endingText", op.endingWindow);
+		Kit.Button(Kit.Obj("EndingButton", op.endingWindow), op, "EndingButton");
+		op.skipButton = Kit.Button(Kit.Obj("skipButton", op.gameObject), op, "SkipButton").gameObject;
 		op.enemySprite = Kit.Add<SpriteRenderer>("enemy");
 		op.enemyAnime = op.enemySprite.gameObject.AddComponent<Animator>();
 		op.enemyAnime.enabled = false;

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using UnityHost;
 
 /// <summary>
-/// Small helpers for the scene builders: plain objects and the UI fields an inspector would hold.
+/// Small helpers for the scene builders: plain objects, the UI fields an inspector would hold and wired buttons.
 /// </summary>
 public static class Kit
 {
@@ -22,6 +22,22 @@ public static class Kit
 	public static T Add<T>(string name, GameObject parent = null, bool active = true) where T : Component
 	{
 		return Obj(name, parent, active).AddComponent<T>();
+	}
+
+	/// <summary>
+	/// Makes obj a button (with an image, if it has no graphic) and adds the call of target's method,
+	/// with its fixed argument if any, to the button's On Click, as the editor wires it.
+	/// </summary>
+	public static Button Button(GameObject obj, MonoBehaviour target, string method, object arg = null)
+	{
+		Button b = obj.GetComponent<Button>();
+		if (b == null)
+		{
+			if (obj.GetComponent<Graphic>() == null) obj.AddComponent<Image>();
+			b = obj.AddComponent<Button>();
+		}
+		Host.Wire(b, target, method, arg);
+		return b;
 	}
 
 	/// <summary>
@@ -83,9 +99,9 @@ public static class Kit
 	}
 
 	/// <summary>
-	/// The dungeon window with its five plates (Home and Main share it).
+	/// The dungeon window with its five plates (Home and Main share it); its close button calls closer's close.
 	/// </summary>
-	public static DungeonControoler DungeonWindow(SettingManerger setting, GameObject canvas)
+	public static DungeonControoler DungeonWindow(SettingManerger setting, GameObject canvas, MonoBehaviour closer, string close)
 	{
 		DungeonControoler dc = Add<DungeonControoler>("DungeonWindow", canvas, false);
 		dc.setting = setting;
@@ -97,14 +113,15 @@ public static class Kit
 		for (int i = 0; i < 5; i++)
 		{
 			DungeonPlate p = dc.plate[i] = Add<DungeonPlate>("DungeonPlate" + i, dc.gameObject, false);
-			p.button = Add<Button>("Button", p.gameObject);
-			p.buttonImage = p.button.gameObject.AddComponent<Image>();
+			p.button = Button(Obj("Button", p.gameObject), p, "GameStartButton");
+			p.buttonImage = p.button.GetComponent<Image>();
 			p.textObj = new GameObject[4];
 			for (int j = 0; j < 4; j++) p.textObj[j] = Obj("Obj" + j, p.gameObject);
 			// 0 name, 1 number, 2 best time, 3 rewards, 4 what opens it
 			p.text = new[] { T("Name", p.gameObject), T("Num", p.gameObject), T("Best", p.textObj[1]), T("Reward", p.textObj[2]), T("Order", p.textObj[0]) };
 			T("Go", p.textObj[3], "挑戦できます");
 		}
+		Button(Obj("CloseButton", dc.gameObject), closer, close);
 		return dc;
 	}
 
@@ -117,10 +134,13 @@ public static class Kit
 		yn.setting = setting;
 		yn.window = Obj("Window", yn.gameObject, false);
 		yn.text = T("Text", yn.window);
+		Button(Obj("YesButton", yn.window), yn, "YesButton");
+		Button(Obj("NoButton", yn.window), yn, "NoButton");
 		TyutorealControoler tc = setting.tyutorealControoler = Add<TyutorealControoler>("Tyutoreal", canvas);
 		tc.setting = setting;
 		tc.window = Obj("Window", tc.gameObject, false);
 		tc.text = T("Text", tc.window);
+		Button(Obj("CloseButton", tc.window), tc, "CloseButton");
 		return yn;
 	}
 

@@ -23,14 +23,17 @@ public static class MainScene
 		player.setting = setting;
 		player.tag = "Player";
 		setting.playerObj = player.transform;
-		player.transform.position = new Vector3(0, -0.7f, 0);
+		player.transform.position = new Vector3(-1.25f, -0.7f, 0);
 		player.gameObject.AddComponent<Rigidbody2D>();
 		player.gameObject.AddComponent<Animator>();
 		player.gameObject.AddComponent<SpriteRenderer>();
-		player.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.2f, 0.4f);
+		BoxCollider2D body = player.gameObject.AddComponent<BoxCollider2D>();
+		body.size = new Vector2(0.2f, 0.4f);
+		body.offset = new Vector2(0, 0.2f);
 		player.isGroundCheker = Box("GroundCheker", player.gameObject, "Untagged", new Vector2(0.2f, 0.1f)).AddComponent<IsGroundCheker>();
 		player.attackCollider = new Collider2D[2];
 		for (int i = 0; i < 2; i++) player.attackCollider[i] = Box("Attack" + i, player.gameObject, "playerAttack", new Vector2(0.5f, 0.4f), false).GetComponent<Collider2D>();
+		foreach (Collider2D c in player.attackCollider) c.offset = new Vector2(0, 0.2f);
 		player.skillObj = new GameObject[PlayerData.SkillDatas.GetLength(0)];
 		for (int i = 0; i < player.skillObj.Length; i++)
 		{
@@ -64,26 +67,32 @@ public static class MainScene
 
 		GameControoler gc = setting.gameControoler = Kit.Add<GameControoler>("GameControoler");
 		gc.setting = setting;
+		// The battle buttons: 0-3 the player's (a move button's press and release), 4 holds the ability buttons 5.
 		string[] buttons = { "LeftButton", "RightButton", "JumpButton", "AttackButton", "SkillButtons" };
+		string[] calls = { "LeftButtonDown", "RightButtonDown", "JumpButton", "AttackButton" };
 		gc.Button = new GameObject[6];
 		for (int i = 0; i < 5; i++)
 		{
-			gc.Button[i] = Kit.Add<Button>(buttons[i], canvas).gameObject;
+			gc.Button[i] = Kit.Obj(buttons[i], canvas);
 			gc.Button[i].transform.position = new Vector3(-300 + i * 150, -200, 0);
+			if (i < 4) Kit.Button(gc.Button[i], player, calls[i]);
+			if (i < 2) Kit.Button(gc.Button[i], player, "MoveButtonUp");
 		}
 		gc.Button[5] = Kit.Obj("Skills", gc.Button[4]);
-		for (int i = 0; i < 3; i++) Kit.Add<Button>("Skill" + i, gc.Button[5]);
-		Kit.Add<Button>("StopButton", canvas);
+		for (int i = 0; i < 3; i++) Kit.Button(Kit.Obj("Skill" + i, gc.Button[5]), player, "SkillButton", i);
+		Kit.Button(Kit.Obj("StopButton", canvas), gc, "StopButton");
 
 		GameOverWindow go = gc.gameOverWindow = Kit.Add<GameOverWindow>("GameOverWindow", canvas, false);
 		go.gameControooler = gc;
 		go.text = new[] { T("Stage", go.gameObject, "", false), T("Time", go.gameObject, "", false), T("Point", go.gameObject, "", false) };
 		go.hintText = T("Hint", go.gameObject);
 		go.retryWindow = Kit.Obj("RetryWindow", canvas, false);
-		go.retryButton = Kit.Add<Button>("RetryButton", go.retryWindow).gameObject;
+		go.retryButton = Kit.Button(Kit.Obj("RetryButton", go.retryWindow), go, "RetryButton").gameObject;
 		go.resultButtonText = new[] { T("SoulCost", go.retryButton, "", false), T("RetryNum", go.retryButton, "", false) };
-		go.adMoviewButton = Kit.Add<Button>("AdMoviewButton", go.retryWindow).gameObject;
+		go.adMoviewButton = Kit.Button(Kit.Obj("AdMoviewButton", go.retryWindow), setting.aDController, "ShowAdMoviewButton").gameObject;
 		T("Label", go.adMoviewButton, "動画を見てリザレクト");
+		Kit.Button(Kit.Obj("CloseButton", go.retryWindow), go, "CloseRetryWindow");
+		Kit.Button(Kit.Obj("GameendButton", go.gameObject), go, "GameendButton");
 		gc.rezarectEff = Kit.Obj("RezarectEff", null, false);
 
 		MaterialWindow mw = gc.materialWindow = Kit.Add<MaterialWindow>("MaterialWindow", canvas, false);
@@ -98,28 +107,38 @@ public static class MainScene
 			mw.plateImage[i] = mw.plate[i].AddComponent<Image>();
 			mw.plateText[i] = T("Text", mw.plate[i]);
 		}
+		Kit.Button(Kit.Obj("CloseButton", mw.gameObject), mw, "CloseButton");
 
 		gc.gameClearObj = Kit.Obj("GameClear", canvas, false);
-		gc.nextStageButton = Kit.Add<Button>("NextStageButton", gc.gameClearObj).gameObject;
+		gc.nextStageButton = Kit.Button(Kit.Obj("NextStageButton", gc.gameClearObj), gc, "NextStargeButton").gameObject;
 		T("Label", gc.nextStageButton, "次のエリアへ");
-		T("Label", Kit.Add<Button>("BackHomeButton", gc.gameClearObj).gameObject, "拠点に戻る");
+		T("Label", Kit.Button(Kit.Obj("BackHomeButton", gc.gameClearObj), gc, "BackHomeButton").gameObject, "拠点に戻る");
 		StageClearWindow sc = gc.stageClearWindow = Kit.Add<StageClearWindow>("StageClearWindow", canvas, false);
 		sc.setting = setting;
 		sc.timeText = T("Time", sc.gameObject);
 		sc.rewardText = new Text[5];
 		for (int i = 0; i < 5; i++) sc.rewardText[i] = T("Reward" + i, sc.gameObject);
 		sc.pointText = T("Point", sc.gameObject);
+		Kit.Button(Kit.Obj("CloseButton", sc.gameObject), sc, "CloseButton");
 
-		gc.dungeonControoler = DungeonWindow(setting, canvas);
+		gc.dungeonControoler = DungeonWindow(setting, canvas, gc, "CloseDungeonWindow");
 
 		gc.yesNoButtonControoler = Dialogs(setting, canvas);
 
 		FloorBuilder fb = setting.floorBuilder = Kit.Add<FloorBuilder>("FloorBuilder");
 		fb.setting = setting;
-		fb.mainCamera = Kit.Obj("MainCamera").transform;
+		// The camera follows the player; the "wall" at its left edge moves the scenery pieces on.
+		fb.mainCamera = Kit.Obj("MainCamera", player.gameObject).transform;
+		Box("Wall", fb.mainCamera.gameObject, "wall", new Vector2(0.2f, 2)).transform.localPosition = new Vector3(-3, 0, 0);
+		for (int i = 0; i < 2; i++)
+		{
+			FloorMove piece = Box("Scenery" + i, null, "Untagged", new Vector2(4, 2)).AddComponent<FloorMove>();
+			piece.transform.position = new Vector3(i * 4, 0, 0);
+			piece.moveX = 8;
+		}
 		fb.floorMargin = 2.5f;
 		fb.yPos = -0.8f;
-		fb.Xpos = 2.5f;
+		fb.Xpos = 1.25f;
 	}
 
 	/// <summary>

@@ -4,7 +4,7 @@ using UnityHost;
 /// <summary>
 /// Blank placeholders for every prefab FloorBuilder loads from Resources: floors (each a ground
 /// box with ObjGrupe, most with an enemy, tier-1 floors with a hole), goal floors with their "Goal" trigger and boss,
-/// backgrounds and stage objects, for stages 0-3.
+/// backgrounds and stage objects, for stages 0-3. A floor's ground top is 0.1 above its place.
 /// </summary>
 public static class StageResources
 {
@@ -15,7 +15,7 @@ public static class StageResources
 		shot = Host.Prefab("EnemyShot");
 		shot.tag = "EnemyShot";
 		shot.AddComponent<EnemyShot>();
-		shot.AddComponent<Rigidbody2D>();
+		shot.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
 		shot.AddComponent<CircleCollider2D>().isTrigger = true;
 		shot.AddComponent<SpriteRenderer>();
 		for (int s = 0; s < GameData.StageDatas.GetLength(0); s++)
@@ -45,10 +45,23 @@ public static class StageResources
 	{
 		GameObject f = Host.Prefab(name);
 		f.AddComponent<ObjGrupe>();
-		MainScene.Box("Ground", f, "Ground", new Vector2(2.5f, 0.2f));
-		if (hole) MainScene.Box("Hole", f, "Untagged", new Vector2(0.5f, 0.2f)).AddComponent<FoolDownBlock>().transform.localPosition = new Vector3(-0.8f, -0.3f, 0);
-		if (enemy >= 0) Enemy(enemy, f).transform.localPosition = new Vector3(0.6f, 0.1f, 0);
+		if (!hole) Ground(f, 0, 2.5f);
+		else
+		{
+			// a gap from -1.05 to -0.55 with the fall trigger under it
+			Ground(f, -1.15f, 0.2f);
+			Ground(f, 0.35f, 1.8f);
+			MainScene.Box("Hole", f, "Untagged", new Vector2(1.1f, 0.2f)).AddComponent<FoolDownBlock>().transform.localPosition = new Vector3(-0.8f, -0.2f, 0);
+		}
+		if (enemy >= 0) Enemy(enemy, f).transform.localPosition = new Vector3(0.6f, 0.15f, 0);
 		return f;
+	}
+
+	static void Ground(GameObject f, float x, float width)
+	{
+		GameObject g = MainScene.Box("Ground", f, "Ground", new Vector2(width, 0.2f));
+		g.transform.localPosition = new Vector3(x, 0, 0);
+		g.GetComponent<BoxCollider2D>().isTrigger = false;
 	}
 
 	/// <summary>
@@ -65,7 +78,9 @@ public static class StageResources
 		e.AddComponent<Rigidbody2D>().bodyType = move == 7 || move == 8 ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic;
 		e.AddComponent<Animator>();
 		e.AddComponent<SpriteRenderer>();
-		e.AddComponent<CapsuleCollider2D>();
+		CapsuleCollider2D body = e.AddComponent<CapsuleCollider2D>();
+		body.size = new Vector2(0.3f, 0.4f);
+		body.offset = new Vector2(0, 0.2f);
 		es.HPBarPoint = Kit.Obj("HPBarPoint", e).transform;
 		es.HPBarPoint.localPosition = new Vector3(0, 0.5f, 0);
 		es.SpornPoint = Kit.Obj("SpornPoint", e).transform;

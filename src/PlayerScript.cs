@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The player. The battle buttons call the public handlers; enemies and shots read its flags.
-/// The jump and the push of a hit are arcs that come back down to the height it stands on.
+/// Gravity brings a jump, a push or a fall back down; the ground checker says whether it stands.
 /// </summary>
 public class PlayerScript : MonoBehaviour {
 
@@ -18,7 +18,6 @@ public class PlayerScript : MonoBehaviour {
 
 	public float moveSpeed = 1.2f;
 	public float jumpPower = 3.5f;
-	public float gravity = 9.8f;
 
 	public float nowSpeed;
 	public bool attackFlg;
@@ -29,7 +28,6 @@ public class PlayerScript : MonoBehaviour {
 	public float addRecoverTime;
 	public bool foolDownFlg;
 
-	float groundY;
 	float[] skillCoolTime = new float[3];
 	GameObject nowSkill;
 
@@ -37,10 +35,6 @@ public class PlayerScript : MonoBehaviour {
 		_transForm = transform;
 		body2d = GetComponent<Rigidbody2D>();
 		animator = GetComponent<Animator>();
-	}
-
-	void Start () {
-		groundY = _transForm.position.y;
 	}
 
 	void Update () {
@@ -61,15 +55,7 @@ public class PlayerScript : MonoBehaviour {
 		if(!hitDamageFlg){
 			v.x = 0;
 			if(GlobalParam.nowStep == GlobalParam.STEP.GAME){
-				v.x = skillMoveFlg ? moveSpeed * 3f : nowSpeed;
-			}
-		}
-		// 足場より上にいる間は落ちて、足場で止まる
-		if(_transForm.position.y > groundY || v.y > 0){
-			v.y -= gravity * Time.deltaTime;
-			if(_transForm.position.y + v.y * Time.deltaTime <= groundY){
-				_transForm.position = new Vector3(_transForm.position.x,groundY,_transForm.position.z);
-				v.y = 0;
+				v.x = skillMoveFlg ? moveSpeed * 3f * Facing() : nowSpeed;
 			}
 		}
 		body2d.velocity = v;
@@ -80,7 +66,12 @@ public class PlayerScript : MonoBehaviour {
 	}
 
 	public bool IsGrounded(){
-		return !foolDownFlg && _transForm.position.y <= groundY && body2d.velocity.y <= 0 && isGroundCheker.IsGround();
+		return !foolDownFlg && body2d.velocity.y <= 0 && isGroundCheker.IsGround();
+	}
+
+	//向いている方向（左が-1）
+	float Facing(){
+		return GetComponent<SpriteRenderer>().flipX ? -1f : 1f;
 	}
 
 	//移動ボタン（押している間）
@@ -136,7 +127,7 @@ public class PlayerScript : MonoBehaviour {
 		skillDoFlg = true;
 		skillMoveFlg = PlayerData.SkillDatas[id,6] == 1;
 		skillCoolTime[slot] = PlayerData.SkillDatas[id,1];
-		nowSkill = Instantiate(skillObj[id],_transForm.position + new Vector3(0.4f,0.2f,0),skillObj[id].transform.rotation) as GameObject;
+		nowSkill = Instantiate(skillObj[id],_transForm.position + new Vector3(0.4f * Facing(),0.2f,0),skillObj[id].transform.rotation) as GameObject;
 		nowSkill.tag = PlayerData.SkillDatas[id,4] == 1 ? "ShotCounter" : "PlayerSkill";
 		nowSkill.GetComponent<SkillObj>().skillData = PlayerData.SkillDatas;
 		nowSkill.GetComponent<SkillObj>().skillIndex = id;
@@ -185,7 +176,6 @@ public class PlayerScript : MonoBehaviour {
 	void StandUp(){
 		Vector2 pos = setting.gameControoler.playerPastTimePos;
 		_transForm.position = new Vector3(pos.x,pos.y,_transForm.position.z);
-		groundY = pos.y;
 		body2d.velocity = Vector2.zero;
 		foolDownFlg = false;
 		HitDamage();

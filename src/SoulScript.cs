@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A soul dropped by an enemy: it is collected into the run's soul count after a moment.
+/// A soul dropped by an enemy: it counts into the run's souls when dropped and hides after a moment.
 /// </summary>
 public class SoulScript : MonoBehaviour {
 
@@ -13,12 +13,12 @@ public class SoulScript : MonoBehaviour {
 	}
 
 	public void DoStart(){
+		setting.battleViwe.getSoulNum += soulNum;
 		CancelInvoke("GetSoul");
 		Invoke("GetSoul",0.8f);
 	}
 
 	void GetSoul(){
-		setting.battleViwe.getSoulNum += soulNum;
 		gameObject.SetActive(false);
 	}
 }

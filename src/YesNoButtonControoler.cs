@@ -47,6 +47,17 @@ public class YesNoButtonControoler : MonoBehaviour {
 		setting.soundController.SoundPlay (0);
 		switch (type) {
 		case 0:
+			//所持枠が空いていなければ獲得しない
+			int free = 0;
+			for (int i = 0; i < GlobalParam.haveMaxSkillNum; i++) {
+				if (!PlayerPrefs.HasKey ("SkillData" + i)) {
+					free++;
+				}
+			}
+			if (free == 0) {
+				text.text = question + "\nアビリティの所持枠がいっぱいです";
+				return;
+			}
 			int tickets = PlayerPrefs.GetInt ("ParkGatyaTcikets");
 			if (tickets > 0) {
 				PlayerPrefs.SetInt ("ParkGatyaTcikets", tickets - 1);

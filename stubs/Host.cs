@@ -73,7 +73,7 @@ namespace UnityHost
 			}
 			objects.Clear(); comps.Clear(); invokes.Clear(); coroutines.Clear(); tweens.Clear(); doomed.Clear(); built.Clear();
 			building = 0; pendingScene = null; now = 0;
-			Resources.assets.Clear(); Input.Clear(); IT_Gesture.Clear();
+			Resources.assets.Clear(); Input.Clear(); IT_Gesture.Clear(); Physics2D.Clear();
 			Time.timeScale = 1; Time.frameCount = 0; Time.deltaTime = 0; Time.unscaledTime = 0;
 			Application.loadedLevelName = "";
 		}
@@ -84,8 +84,8 @@ namespace UnityHost
 
 		// ---- Frame loop
 
-		/// <summary>One frame: Starts, (Fixed/Late)Update, due Invokes, coroutines, tweens, body
-		/// moves, delayed Destroys, then a pending scene change.</summary>
+		/// <summary>One frame: Starts, (Fixed/Late)Update, due Invokes, coroutines, tweens, the
+		/// physics step, delayed Destroys, then a pending scene change.</summary>
 		public static void Step(float dt = 1f / 60f)
 		{
 			Time.frameCount++;
@@ -122,8 +122,7 @@ namespace UnityHost
 			}
 			tweens.RemoveAll(t => t.killed);
 
-			foreach (Component c in snap)
-				if (c is Rigidbody2D rb && !rb.destroyed && rb.gameObject.activeInHierarchy) rb.Move(Time.deltaTime);
+			Physics2D.Step(Time.deltaTime);
 
 			List<(Object obj, double due)> gone = doomed.FindAll(d => d.due <= now + Eps);
 			doomed.RemoveAll(d => d.due <= now + Eps);
@@ -166,6 +165,11 @@ namespace UnityHost
 		public static void SetMouse(int b, bool held) { if (held) Input.held.Add(b); else Input.held.Remove(b); }
 		public static void Drag(Vector2 pos) { IT_Gesture.Drag(new DragInfo(pos)); }
 
+		/// <summary>Adds to a control's On Click (a slider's On Value Changed) the call of target's
+		/// method, with a fixed argument, or null for the tap's own value, as the editor wires it.</summary>
+		public static void Wire(UnityEngine.UI.Selectable control, MonoBehaviour target, string method, object arg = null) { control.calls.Add((target, method, arg)); }
+		public static IReadOnlyList<(MonoBehaviour target, string method, object arg)> Wired(UnityEngine.UI.Selectable control) { return control.calls; }
+
 		public static List<GameObject> Objects() { return new List<GameObject>(objects); }
 
 		/// <summary>A scene object by name or "Parent/Child" path, active or not; the first in creation order.</summary>
@@ -196,9 +200,10 @@ namespace UnityHost
 			MakeAsset(g);
 			return g;
 		}
-		static void Send(GameObject target, string msg, object arg)
+		/// <summary>A physics message: only to behaviours that are on and have started.</summary>
+		internal static void Send(GameObject target, string msg, object arg)
 		{
-			foreach (Component c in target.comps.ToArray()) if (c.isOn && c is MonoBehaviour mb) Message(mb, msg, arg);
+			foreach (Component c in target.comps.ToArray()) if (c.isOn && c.started && c is MonoBehaviour mb) Message(mb, msg, arg);
 		}
 
 		// ---- Engine internals

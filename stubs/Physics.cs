@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine (UnityEngine): 2D physics (bodies, colliders, contacts, Raycast); no gravity, no contacts.
+// Stand-in for the Unity engine (UnityEngine): plain 2D physics on bounding boxes: gravity, landing on colliders, friction, contact messages, Raycast.
 using System;
+using System.Collections.Generic;
 using UnityHost;
 
 namespace UnityEngine
@@ -20,13 +21,42 @@ namespace UnityEngine
 		/// <summary>One physics step of a continuous force: velocity += force * 0.02 / mass.</summary>
 		public void AddForce(Vector2 force) { velocity += force * (0.02f / mass); }
 
-		internal void Move(float dt)
+		internal bool grounded;
+
+		/// <summary>One step: gravity (Dynamic only), friction while it rests, the move, and a
+		/// Dynamic body with a solid collider of its own lands on a solid collider it falls onto.</summary>
+		internal void Move(float dt, List<Collider2D> solids)
 		{
 			if (bodyType == RigidbodyType2D.Static) return;
-			Vector2 d = velocity * dt;
+			bool dynamic = bodyType == RigidbodyType2D.Dynamic;
+			Vector2 v = velocity;
+			if (dynamic) v.y -= 9.81f * gravityScale * dt;
+			if (dynamic && grounded) v.x = Math.Max(Math.Abs(v.x) - 0.4f * 9.81f * gravityScale * dt, 0) * Math.Sign(v.x);
+			Vector2 d = v * dt;
 			if ((constraints & RigidbodyConstraints2D.FreezePositionX) != 0) d.x = 0;
 			if ((constraints & RigidbodyConstraints2D.FreezePositionY) != 0) d.y = 0;
 			transform.position += (Vector3)d;
+			grounded = false;
+			Collider2D own = null;
+			foreach (Collider2D c in GetComponents<Collider2D>()) if (c.enabled && !c.isTrigger) own = c;
+			if (dynamic && d.y < 0 && own != null)
+			{
+				// It lands where its box's centre was above the other's top and its bottom is now below it.
+				Bounds b = own.bounds;
+				float top = float.NegativeInfinity;
+				foreach (Collider2D c in solids)
+				{
+					Bounds o = c.bounds;
+					if (Physics2D.BodyOf(c) != this && o.max.y >= b.min.y && o.max.y <= b.center.y - d.y && o.min.x < b.max.x && o.max.x > b.min.x) top = Math.Max(top, o.max.y);
+				}
+				if (top > float.NegativeInfinity)
+				{
+					transform.position += new Vector3(0, top - b.min.y, 0);
+					v.y = 0;
+					grounded = true;
+				}
+			}
+			velocity = v;
 		}
 	}
 
@@ -84,6 +114,75 @@ namespace UnityEngine
 	public static class Physics2D
 	{
 		public const int DefaultRaycastLayers = -5;
+
+		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>(new Pair());
+
+		/// <summary>The physics step: bodies move, then the contacts that began and ended send
+		/// OnTrigger/OnCollision Enter2D and Exit2D to the scripts on each collider's object and its
+		/// body's object. A new contact waits until those scripts have started.</summary>
+		internal static void Step(float dt)
+		{
+			List<Collider2D> live = new List<Collider2D>();
+			foreach (Component c in Host.comps) if (c is Collider2D col && !col.destroyed && col.isActiveAndEnabled) live.Add(col);
+			List<Collider2D> solids = live.FindAll(c => !c.isTrigger);
+			foreach (Component c in Host.comps.ToArray())
+				if (c is Rigidbody2D rb && !rb.destroyed && rb.gameObject.activeInHierarchy) rb.Move(dt, solids);
+
+			HashSet<(Collider2D, Collider2D)> next = new HashSet<(Collider2D, Collider2D)>(new Pair());
+			Rigidbody2D[] body = live.ConvertAll(BodyOf).ToArray();
+			Bounds[] box = live.ConvertAll(c => c.bounds).ToArray();
+			for (int i = 0; i < live.Count; i++)
+				for (int j = i + 1; j < live.Count; j++)
+				{
+					Collider2D a = live[i], b = live[j];
+					if (body[i] == null && body[j] == null || body[i] == body[j] || !Overlap(box[i], box[j])) continue;
+					if (touching.Contains((a, b))) next.Add((a, b));
+					else if (!a.destroyed && !b.destroyed && Started(a) && Started(b))
+					{
+						next.Add((a, b));
+						Contact(a, b, "Enter2D");
+					}
+				}
+			foreach ((Collider2D a, Collider2D b) in touching) if (!next.Contains((a, b))) Contact(a, b, "Exit2D");
+			touching = next;
+		}
+
+		internal static void Clear() { touching.Clear(); }
+
+		internal static Rigidbody2D BodyOf(Collider2D c)
+		{
+			for (Transform t = c.transform; t != null; t = t.parent) if (t.gameObject.GetComponent<Rigidbody2D>() is Rigidbody2D rb) return rb;
+			return null;
+		}
+
+		static bool Overlap(Bounds a, Bounds b) { return a.min.x < b.max.x && b.min.x < a.max.x && a.min.y < b.max.y && b.min.y < a.max.y; }
+
+		static List<GameObject> Receivers(Collider2D c)
+		{
+			List<GameObject> l = new List<GameObject> { c.gameObject };
+			Rigidbody2D rb = BodyOf(c);
+			if (rb != null && rb.gameObject != c.gameObject) l.Add(rb.gameObject);
+			return l;
+		}
+
+		static bool Started(Collider2D c)
+		{
+			foreach (GameObject g in Receivers(c)) foreach (Component m in g.comps) if (m.isOn && !m.started && m is MonoBehaviour) return false;
+			return true;
+		}
+
+		static void Contact(Collider2D a, Collider2D b, string phase)
+		{
+			bool trigger = a.isTrigger || b.isTrigger;
+			foreach (GameObject g in Receivers(a)) Host.Send(g, (trigger ? "OnTrigger" : "OnCollision") + phase, trigger ? (object)b : new Collision2D { gameObject = b.gameObject, collider = b, otherCollider = a, rigidbody = BodyOf(b) });
+			foreach (GameObject g in Receivers(b)) Host.Send(g, (trigger ? "OnTrigger" : "OnCollision") + phase, trigger ? (object)a : new Collision2D { gameObject = a.gameObject, collider = a, otherCollider = b, rigidbody = BodyOf(a) });
+		}
+
+		sealed class Pair : IEqualityComparer<(Collider2D, Collider2D)>
+		{
+			public bool Equals((Collider2D, Collider2D) x, (Collider2D, Collider2D) y) { return ReferenceEquals(x.Item1, y.Item1) && ReferenceEquals(x.Item2, y.Item2); }
+			public int GetHashCode((Collider2D, Collider2D) p) { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(p.Item1) * 31 + System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(p.Item2); }
+		}
 
 		/// <summary>The segment against the boxes of active enabled colliders; a box that strictly
 		/// contains the origin is skipped. Triggers are hit too.</summary>

@@ -1,4 +1,6 @@
-// Stand-in for Unity's UI package (UnityEngine.UI): Text, Image, Button and Slider (values only, nothing drawn).
+// Stand-in for Unity's UI package (UnityEngine.UI): Text, Image, Button and Slider (values only, nothing drawn); a control keeps the calls the editor wires to it.
+using System.Collections.Generic;
+
 namespace UnityEngine.UI
 {
 	public class Graphic : MonoBehaviour
@@ -16,9 +18,16 @@ namespace UnityEngine.UI
 		public Sprite sprite { get; set; }
 	}
 
-	public class Button : MonoBehaviour { }
+	/// <summary>A control a player taps or drags; calls is its On Click (On Value Changed) list,
+	/// filled by the host's UnityHost.Host.Wire: target, method, fixed argument or null.</summary>
+	public class Selectable : MonoBehaviour
+	{
+		internal List<(MonoBehaviour target, string method, object arg)> calls = new List<(MonoBehaviour, string, object)>();
+	}
 
-	public class Slider : MonoBehaviour
+	public class Button : Selectable { }
+
+	public class Slider : Selectable
 	{
 		float min, max = 1, val;
 		public float minValue { get { return min; } set { min = value; this.value = val; } }

@@ -50,7 +50,7 @@ public class ButtonSettingTests : TestBase
 	}
 
 	[Fact]
-	public void BarbarianRunsTurnsJumpsOnlyGroundedAttacksDiesAndHurts()
+	public void BarbarianRunsTurnsJumpsLandsAndJumpsAgainAttacksDiesAndHurts()
 	{
 		Load("Barbarian");
 		GameObject b = Host.Find("barbarian");
@@ -58,7 +58,7 @@ public class ButtonSettingTests : TestBase
 		Do("axis Horizontal -1");
 		Run(0.1f);
 		Assert.Equal(-1f, b.transform.localScale.x);
-		Assert.Equal(-1f, b.GetComponent<Rigidbody2D>().velocity.x);
+		Assert.True(b.transform.position.x < -0.05f);
 		Assert.Equal(1, anim.GetInteger("AnimState"));
 		Assert.True(anim.GetBool("Grounded"));
 		Do("axis Horizontal 0");
@@ -71,5 +71,11 @@ public class ButtonSettingTests : TestBase
 		Assert.Equal(new[] { "Attack", "Death", "Hurt", "JumpStart" }, anim.triggers.ToArray());
 		Assert.False(anim.GetBool("Grounded"));
 		Assert.Equal(0, anim.GetInteger("AnimState"));
+		Run(2);
+		Assert.True(anim.GetBool("Grounded") && b.GetComponent<Rigidbody2D>().velocity.y == 0);
+		Assert.Equal(0.02f, b.transform.position.y, 3);
+		Do("key space");
+		Assert.Equal("JumpStart", anim.triggers[^1]);
+		Assert.Equal(5, anim.triggers.Count);
 	}
 }

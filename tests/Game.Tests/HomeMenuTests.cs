@@ -9,6 +9,7 @@ public class HomeMenuTests : HomeTestBase
 	public void LevelUpSpendsSoulsUpToTheCap()
 	{
 		Home(("HaveSoul", 150), ("MagicItemIDLevel", 10), ("DemonPower5", 1));
+		Walk("Strong");
 		Do("HomeControoler.OpenWeaponLevelWindow true");
 		WeaponLevelUpWindow w = home.weaponLevelUpWindow;
 		Assert.True(w.levelUpButton.enabled);
@@ -22,6 +23,7 @@ public class HomeMenuTests : HomeTestBase
 		Assert.Equal("1100", w.magicText[3].text);
 
 		Home(("HaveSoul", 99999), ("WeaponLevel", 10));
+		Walk("Strong");
 		Do("HomeControoler.OpenWeaponLevelWindow true");
 		Assert.False(home.weaponLevelUpWindow.levelUpButton.enabled);
 		Assert.Contains("これ以上", home.weaponLevelUpWindow.text[4].text);
@@ -31,6 +33,7 @@ public class HomeMenuTests : HomeTestBase
 	public void StoneChosenForASlotChangesTheAbilities()
 	{
 		Home(("DemonPower0", 1), ("MaterialDataNum", 2), ("MaterialData0", "2,0,12,0,3,0,0,3"), ("MaterialData1", "5,13,8,0,1,0,0,2"), ("EpuipeMaterial_0", 1));
+		Walk("Strong");
 		Do("HomeControoler.OpenMaterialEquipeWindow true");
 		Assert.Contains("炎上確率 +8%", Shown());
 		Assert.False(home.materialEqipeWindow.materilaButton[2].activeSelf);
@@ -46,6 +49,7 @@ public class HomeMenuTests : HomeTestBase
 	public void AbilityBoughtWithTicketOrSoulsElseRefused()
 	{
 		Home(("ParkGatyaTcikets", 1), ("HaveSoul", 100));
+		Walk("Strong");
 		Do("HomeControoler.OpenGetSkillWindow");
 		Do("YesNoButtonControoler.YesButton");
 		Assert.Equal(0, PlayerPrefs.GetInt("ParkGatyaTcikets"));
@@ -63,6 +67,7 @@ public class HomeMenuTests : HomeTestBase
 	public void AbilityEquippedInAUsableSlotAndTakenOff()
 	{
 		Home(("SkillData0", 3));
+		Walk("Strong");
 		Do("HomeControoler.OpenSkillSetWindow true");
 		Do("SetSkillWindow.SelectSkill 0");
 		Do("SetSkillWindow.SetSlot 1");
@@ -80,6 +85,7 @@ public class HomeMenuTests : HomeTestBase
 	public void AltarBuysWithBloodPointsElseRefusesAndGreysAtMax()
 	{
 		Home(("HaveDemonPower", 40), ("DemonPower1", 2));
+		Walk("Strong");
 		Do("HomeControoler.OpenDemonPowerWindow");
 		Assert.False(home.demonsBonusWindow.plate[1].button.enabled);
 		Do("DemonPlate0/DemonsBonusPlate.Button");
@@ -93,6 +99,19 @@ public class HomeMenuTests : HomeTestBase
 		Assert.Equal(1, PlayerPrefs.GetInt("DemonPower0"));
 	}
 
+	[Fact]
+	public void MaxedAltarPlateIsSwitchedOffAndTakesNoTap()
+	{
+		Home(("HaveDemonPower", 9999), ("DemonPower0", 4));
+		Walk("Strong");
+		Do("HomeControoler.OpenDemonPowerWindow");
+		Assert.Contains("button Canvas/DemonsBonusWindow/DemonPlate0/Button (off)", Shown());
+		Assert.Equal("button Canvas/DemonsBonusWindow/DemonPlate0/Button is off", Do("DemonPlate0/DemonsBonusPlate.Button"));
+		Assert.Equal("button Canvas/YesNo/Window/YesButton is hidden", Do("YesNoButtonControoler.YesButton"));
+		Assert.Equal(4, PlayerPrefs.GetInt("DemonPower0"));
+		Assert.Equal(9999, PlayerPrefs.GetInt("HaveDemonPower"));
+	}
+
 	[Theory]
 	[InlineData(87f, 1)]
 	[InlineData(86f, 2)]
@@ -102,6 +121,7 @@ public class HomeMenuTests : HomeTestBase
 	public void DungeonPlatesOpenByClearTime(float clearTime, int open)
 	{
 		Home(("clearTime", clearTime), ("NowStageNum", 1), ("NowStageAreaNum", 2));
+		Walk("Dungeon");
 		Do("HomeControoler.OpenDungeonSelectWindow");
 		for (int i = 0; i < 5; i++) Assert.Equal(i < open, home.dungeonControoler.plate[i].button.enabled);
 		Do("DungeonPlate0/DungeonPlate.GameStartButton");
@@ -114,6 +134,7 @@ public class HomeMenuTests : HomeTestBase
 	public void StartPlateMovesToMain()
 	{
 		Home(("StartStageNum", 1));
+		Walk("Dungeon");
 		Do("HomeControoler.OpenDungeonSelectWindow");
 		Assert.True(home.dungeonControoler.plate[1].gameObject.activeSelf);
 		Assert.False(home.dungeonControoler.plate[2].gameObject.activeSelf);

@@ -29,6 +29,13 @@ public abstract class HomeTestBase : TestBase
 		Run(1.2f);
 		home = Find<HomeControoler>();
 	}
+
+	/// <summary>Walks to the Dungeon, Strong or Center area, whose menu buttons show on arrival.</summary>
+	protected void Walk(string area)
+	{
+		Do(area == "Center" ? "HomeControoler.BackCenterButton" : "HomeControoler.Go" + area + "MenuButton");
+		Run(1.1f);
+	}
 }
 
 public class HomeStartTests : HomeTestBase
@@ -83,16 +90,17 @@ public class HomeStartTests : HomeTestBase
 	{
 		Home(("TrainingTyutorealFlg0", 0));
 		Assert.Contains("ようこそ", Shown());
-		Do("HomeControoler.OpenSkillSetWindow true");
-		Assert.False(home.setSkillWindow.gameObject.activeSelf);
+		Do("HomeControoler.OpenHelpWindow");
+		Assert.False(home.helpControoler.gameObject.activeSelf);
 		Do("TyutorealControoler.CloseButton");
 		Assert.Equal(1, PlayerPrefs.GetInt("TrainingTyutorealFlg0"));
-		Do("HomeControoler.OpenSkillSetWindow true");
-		Assert.True(home.setSkillWindow.gameObject.activeSelf);
+		Do("HomeControoler.OpenHelpWindow");
+		Assert.True(home.helpControoler.gameObject.activeSelf);
 
 		Home(("TrainingTyutorealFlg4", 0), ("TrainingTyutorealFlg10", 0), ("HaveSoul", 5));
 		Assert.Contains("ソウルを手に入れました", Shown());
 		Do("TyutorealControoler.CloseButton");
+		Walk("Strong");
 		Do("HomeControoler.OpenWeaponLevelWindow true");
 		Assert.False(home.weaponLevelUpWindow.gameObject.activeSelf);
 		Do("TyutorealControoler.CloseButton");
@@ -104,6 +112,7 @@ public class HomeStartTests : HomeTestBase
 	public void TutorialInMainPausesTime()
 	{
 		Home(("TrainingTyutorealFlg1", 0));
+		Walk("Dungeon");
 		Do("HomeControoler.OpenDungeonSelectWindow");
 		Do("DungeonPlate0/DungeonPlate.GameStartButton");
 		Do("YesNoButtonControoler.YesButton");
@@ -120,10 +129,12 @@ public class HomeStartTests : HomeTestBase
 	{
 		Home();
 		Assert.True(AdNetwork.bannerShown);
+		Walk("Strong");
 		Do("HomeControoler.OpenWeaponLevelWindow true");
 		Assert.False(AdNetwork.bannerShown);
 		Do("HomeControoler.CloseLevelWeaponLevelWindow");
 		Assert.True(AdNetwork.bannerShown);
+		Walk("Center");
 
 		AudioSource bgm = Kit.Obj("BGM").AddComponent<AudioSource>();
 		bgm.gameObject.tag = "BGMObj";

@@ -50,11 +50,13 @@ public class MainEndTests : MainTest
 	[Fact]
 	public void BackHomeShowsTheNextAreas()
 	{
-		Play(() => Set("TrainingTyutorealFlg0", "TrainingTyutorealFlg8"));
+		Play(() => Set("TrainingTyutorealFlg0", "TrainingTyutorealFlg4", "TrainingTyutorealFlg8"));
 		Goal();
 		Do("GameControoler.BackHomeButton");
 		Run(3.2f);
 		Assert.Equal("Home", Application.loadedLevelName);
+		Do("HomeControoler.GoDungeonMenuButton");
+		Run(1.1f);
 		Do("HomeControoler.OpenDungeonSelectWindow");
 		Assert.Contains("1 - 2", Shown());
 	}

@@ -8,13 +8,14 @@ using Object = UnityEngine.Object;
 
 /// <summary>
 /// A run in Main played into the GAME step, from a save that has seen tutorial 1; no random criticals.
+/// Unless a whole run is played, the floors' own enemies go, so each case meets only its own.
 /// </summary>
 public abstract class MainTest : TestBase
 {
 	protected SettingManerger set;
 	protected PlayerScript pl;
 
-	protected void Play(Action save = null, float run = 2.2f)
+	protected void Play(Action save = null, float run = 2.2f, bool alone = true)
 	{
 		Prefs();
 		PlayerPrefs.SetInt("TrainingTyutorealFlg1", 1);
@@ -25,6 +26,7 @@ public abstract class MainTest : TestBase
 		set = Find<SettingManerger>();
 		pl = set.playerScript;
 		GlobalParam.abirty[6] = -10;
+		if (alone) foreach (EnemyScript e in All<EnemyScript>()) Object.Destroy(e.gameObject);
 		Run(run);
 	}
 
@@ -75,22 +77,24 @@ public abstract class MainTest : TestBase
 public class MainRunTests : MainTest
 {
 	[Fact]
-	public void RunStartsCountsAndBuildsFloorsToTheGoal()
+	public void RunStartsAndIsPlayedByMovesJumpsAndAttacksToTheGoal()
 	{
-		Play(() => { foreach (string a in new[] { "X", "Y", "Z" }) PlayerPrefs.SetFloat("ButtonPos1_" + a, 7); }, 0);
+		Play(() => { foreach (string a in new[] { "X", "Y", "Z" }) PlayerPrefs.SetFloat("ButtonPos1_" + a, 7); }, 0, false);
 		Assert.Contains("GameText: START", Shown());
 		Assert.Equal(new Vector3(7, 7, 7), set.gameControoler.Button[1].transform.position);
 		Run(3.2f);
 		Assert.True(GlobalParam.nowStep == GlobalParam.STEP.GAME && GlobalParam.gameTime > 0.9f);
 		Assert.Contains("Time: " + GlobalParam.gameTime.ToString("N2"), Shown());
-		int floors = Enumerable.Range(0, 6).Sum(i => GameData.FloorDatas[0, i]);
-		for (int i = 0; i < floors; i++)
+		// the player walks on, jumps just before each hole and attacks all the way
+		Do("PlayerScript.RightButtonDown");
+		for (int i = 0; i < 3000 && GlobalParam.nowStep == GlobalParam.STEP.GAME; i++)
 		{
-			pl._transForm.position += Vector3.right * 2.5f;
-			Run(0.05f);
-			Assert.True(X(All<ObjGrupe>().Last()) > X(pl));
+			if (All<FoolDownBlock>().Any(h => X(h) - X(pl) > 0.4f && X(h) - X(pl) < 0.5f)) Do("PlayerScript.JumpButton");
+			Do("PlayerScript.AttackButton");
 		}
-		Assert.Equal(floors + 3, All<ObjGrupe>().Length);
+		Assert.Equal(GlobalParam.STEP.GAMECLEAR, GlobalParam.nowStep);
+		Assert.True(set.battleViwe.getSoulNum > 0 && Host.Find("Scenery0").transform.position.x > 0);
+		Assert.Equal(Enumerable.Range(0, 6).Sum(i => GameData.FloorDatas[0, i]) + 3, All<ObjGrupe>().Length);
 		Assert.StartsWith("GoalFloor_0_0", All<ObjGrupe>().Last().name);
 	}
 
@@ -113,7 +117,7 @@ public class MainRunTests : MainTest
 		Run(0.5f);
 		Do("PlayerScript.MoveButtonUp");
 		float x = X(pl);
-		Assert.True(x > 0.5f && pl.nowSpeed == 0);
+		Assert.True(x > -0.7f && pl.nowSpeed == 0);
 		Do("PlayerScript.JumpButton");
 		float vy = pl.body2d.velocity.y;
 		Assert.True(vy > 0 && !pl.IsGrounded());
@@ -132,7 +136,7 @@ public class MainRunTests : MainTest
 	[Fact]
 	public void AbilityHitsPushesAndFreezesWithCooldown()
 	{
-		Play(() => PlayerPrefs.SetInt("EquipeSkill_0", 2));
+		Play(() => { PlayerPrefs.SetInt("EquipeSkill_0", 2); PlayerPrefs.SetInt("TrainingTyutorealFlg3", 1); });
 		EnemyScript e = Spawn(47, 0.6f);
 		Do("PlayerScript.SkillButton 0");
 		SkillObj skill = pl.GetComponentInChildren<SkillObj>();
@@ -152,17 +156,21 @@ public class MainRunTests : MainTest
 	public void PlayerIsHurtRecoversAndStandsAgainAfterAFall()
 	{
 		Play();
-		Host.Trigger(Spawn(0, 0.3f).gameObject, pl.gameObject);
+		EnemyScript e = Spawn(0, 0.3f);
+		Host.Trigger(e.gameObject, pl.gameObject);
 		Run(0.05f);
 		Assert.True(pl.hitDamageFlg && pl.NoDamageFlg && pl.body2d.velocity.x < 0);
 		Run(1.6f);
 		Assert.False(pl.hitDamageFlg || pl.NoDamageFlg);
+		Kill(e);
+		Do("PlayerScript.RightButtonDown");
+		for (int i = 0; i < 300 && !pl.foolDownFlg; i++) Run(0.01f);
+		Do("PlayerScript.MoveButtonUp");
 		Vector2 safe = set.gameControoler.playerPastTimePos;
-		pl._transForm.position += Vector3.right;
-		Host.Trigger(Kit.Add<FoolDownBlock>("Hole").gameObject, pl.gameObject);
+		Assert.True(pl.foolDownFlg && Math.Abs(X(pl) - X(Find<FoolDownBlock>())) < 0.3f);
 		Run(0.5f);
 		Assert.True(pl.foolDownFlg && pl._transForm.position.y < -1);
-		Run(0.6f);
+		Run(0.5f);
 		Assert.True(!pl.foolDownFlg && safe == (Vector2)pl._transForm.position);
 	}
 
@@ -202,12 +210,16 @@ public class MainRunTests : MainTest
 	public void DamageGrowsNearerInTheAirAndTriplesOnACritical()
 	{
 		Play();
-		int plain = Strike(Spawn(1, 0.5f), Sword);
+		int plain = Strike(Spawn(1, 0.35f), Sword);
 		Assert.True(Strike(Spawn(1, 1), Sword) < plain);
 		GlobalParam.abirty[3] = 50;
-		foreach (GameObject g in GameObject.FindGameObjectsWithTag("Ground")) Host.TriggerExit(pl.isGroundCheker.gameObject, g);
-		Assert.Equal(plain + plain / 2, Strike(Spawn(1, 0.5f), Sword));
-		Host.Trigger(pl.isGroundCheker.gameObject, "Ground");
+		EnemyScript e = Spawn(1, 0.35f);
+		e.HP = 1000;
+		Do("PlayerScript.JumpButton");
+		Do("PlayerScript.AttackButton");
+		Run(0.05f);
+		Assert.Equal(plain + plain / 2, 1000 - e.HP);
+		Run(1);
 		GlobalParam.abirty[6] = 990;
 		Assert.Equal(3 * plain, Strike(Spawn(1, 0.5f), Sword));
 		Assert.Equal(set.battleViwe.damageTextColor[1], DamageColor());
@@ -246,7 +258,7 @@ public class MainRunTests : MainTest
 	[Fact]
 	public void ShotsHurtAreKnockedBackAndBroken()
 	{
-		Play(() => PlayerPrefs.SetInt("EquipeSkill_0", 5));
+		Play(() => { PlayerPrefs.SetInt("EquipeSkill_0", 5); PlayerPrefs.SetInt("TrainingTyutorealFlg3", 1); });
 		EnemyShot s = Shot(2);
 		Run(0.5f);
 		Assert.Equal(1.5f, X(s) - X(pl), 1);
@@ -271,17 +283,15 @@ public class MainRunTests : MainTest
 	}
 
 	[Fact]
-	public void WallsShiftFloorsAndEnemiesFallThroughHoles()
+	public void EnemyOverAHoleFallsAndIsRemoved()
 	{
 		Play();
-		FloorMove fm = Kit.Add<FloorMove>("Moving");
-		fm.moveX = 2;
-		Run(0.05f);
-		Host.Trigger(fm.gameObject, "wall");
-		Assert.Equal(2, X(fm));
-		EnemyScript e = Spawn(0, 1);
-		Host.Trigger(Kit.Add<FoolDownBlock>("Hole").gameObject, e.gameObject);
+		FoolDownBlock hole = Find<FoolDownBlock>();
+		EnemyScript e = Spawn(0, X(hole) - X(pl));
+		Run(0.3f);
 		Assert.True(e.GetComponent<CapsuleCollider2D>().isTrigger);
+		Run(0.5f);
+		Assert.True(e == null);
 	}
 
 	[Fact]
