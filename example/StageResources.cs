@@ -48,10 +48,10 @@ public static class StageResources
 		if (!hole) Ground(f, 0, 2.5f);
 		else
 		{
-			// a gap from -1.05 to -0.55 with the fall trigger under it
-			Ground(f, -1.15f, 0.2f);
-			Ground(f, 0.35f, 1.8f);
-			MainScene.Box("Hole", f, "Untagged", new Vector2(1.1f, 0.2f)).AddComponent<FoolDownBlock>().transform.localPosition = new Vector3(-0.8f, -0.2f, 0);
+			// a gap in the middle with the fall trigger under it
+			Ground(f, -0.75f, 1);
+			Ground(f, 0.75f, 1);
+			MainScene.Box("Hole", f, "Untagged", new Vector2(1.1f, 0.2f)).AddComponent<FoolDownBlock>().transform.localPosition = new Vector3(0, -0.2f, 0);
 		}
 		if (enemy >= 0) Enemy(enemy, f).transform.localPosition = new Vector3(0.6f, 0.15f, 0);
 		return f;

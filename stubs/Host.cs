@@ -152,12 +152,6 @@ namespace UnityHost
 
 		public static void Trigger(GameObject target, GameObject other) { Send(target, "OnTriggerEnter2D", ColliderOf(other)); }
 		public static void Trigger(GameObject target, string tag) { Trigger(target, Temp(tag)); }
-		public static void TriggerExit(GameObject target, GameObject other) { Send(target, "OnTriggerExit2D", ColliderOf(other)); }
-		public static void TriggerExit(GameObject target, string tag) { TriggerExit(target, Temp(tag)); }
-		public static void Collide(GameObject target, GameObject other) { Send(target, "OnCollisionEnter2D", Contact(target, other)); }
-		public static void Collide(GameObject target, string tag) { Collide(target, Temp(tag)); }
-		public static void CollideExit(GameObject target, GameObject other) { Send(target, "OnCollisionExit2D", Contact(target, other)); }
-		public static void CollideExit(GameObject target, string tag) { CollideExit(target, Temp(tag)); }
 
 		public static void SetAxis(string name, float v) { Input.axes[name] = v; }
 		public static void KeyDown(string key) { Input.keysNext.Add(key); }
@@ -190,10 +184,6 @@ namespace UnityHost
 		}
 
 		static Collider2D ColliderOf(GameObject g) { return g.GetComponent<Collider2D>() ?? g.AddComponent<BoxCollider2D>(); }
-		static Collision2D Contact(GameObject target, GameObject other)
-		{
-			return new Collision2D { gameObject = other, collider = ColliderOf(other), otherCollider = target.GetComponent<Collider2D>(), rigidbody = other.GetComponent<Rigidbody2D>() };
-		}
 		static GameObject Temp(string tag)
 		{
 			GameObject g = new GameObject(tag) { tag = tag };

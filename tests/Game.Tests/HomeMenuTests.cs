@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using UnityEngine;
 using UnityHost;
@@ -61,6 +62,18 @@ public class HomeMenuTests : HomeTestBase
 		Assert.Equal(100, PlayerPrefs.GetInt("HaveSoul"));
 		Assert.False(PlayerPrefs.HasKey("SkillData1"));
 		Assert.Equal(1, PlayerPrefs.GetInt("GatyaCount"));
+	}
+
+	[Fact]
+	public void AbilityRefusedWhileEverySlotIsFull()
+	{
+		Home(Enumerable.Range(0, GlobalParam.haveMaxSkillNum).Select(i => ("SkillData" + i, (object)1)).Append(("ParkGatyaTcikets", 1)).ToArray());
+		Walk("Strong");
+		Do("HomeControoler.OpenGetSkillWindow");
+		Do("YesNoButtonControoler.YesButton");
+		Assert.Contains("所持枠がいっぱい", Shown());
+		Assert.Equal(1, PlayerPrefs.GetInt("ParkGatyaTcikets"));
+		Assert.Equal(0, PlayerPrefs.GetInt("GatyaCount"));
 	}
 
 	[Fact]

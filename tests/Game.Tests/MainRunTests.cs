@@ -153,6 +153,19 @@ public class MainRunTests : MainTest
 	}
 
 	[Fact]
+	public void DashAbilityGoesTheWayThePlayerFaces()
+	{
+		Play(() => { PlayerPrefs.SetInt("EquipeSkill_0", 6); PlayerPrefs.SetInt("TrainingTyutorealFlg3", 1); });
+		Do("PlayerScript.LeftButtonDown");
+		Do("PlayerScript.MoveButtonUp");
+		float x = X(pl);
+		Do("PlayerScript.SkillButton 0");
+		Assert.True(pl.skillMoveFlg && X(pl.GetComponentInChildren<SkillObj>()) < X(pl));
+		Run(0.2f);
+		Assert.True(X(pl) < x - 0.5f);
+	}
+
+	[Fact]
 	public void PlayerIsHurtRecoversAndStandsAgainAfterAFall()
 	{
 		Play();
@@ -221,7 +234,7 @@ public class MainRunTests : MainTest
 		Assert.Equal(plain + plain / 2, 1000 - e.HP);
 		Run(1);
 		GlobalParam.abirty[6] = 990;
-		Assert.Equal(3 * plain, Strike(Spawn(1, 0.5f), Sword));
+		Assert.Equal(3 * plain, Strike(Spawn(1, 0.35f), Sword));
 		Assert.Equal(set.battleViwe.damageTextColor[1], DamageColor());
 	}
 
@@ -247,12 +260,16 @@ public class MainRunTests : MainTest
 		Kill(Spawn(33, 0.5f));
 		Run(1);
 		Assert.Contains("Soul: " + 10 * GetState.GetSoul(10, 33), Shown());
-		Host.Trigger(Find<DropMaterial>().gameObject, pl.gameObject);
-		Run(0.05f);
+		// the stone falls where the player stands
 		Assert.True(GlobalParam.getMaterialCount == 1 && GetState.getMaterialDataList.Count == 1 && Find<DropMaterial>() == null);
+		// souls of the boss and of the enemy killed at the clear count in the save
+		Spawn(0, 2);
 		Kill(Spawn(43, 1));
 		Run(0.05f);
 		Assert.Equal(GlobalParam.STEP.GAMECLEAR, GlobalParam.nowStep);
+		Run(1);
+		Assert.True(set.battleViwe.getSoulNum > 10 * GetState.GetSoul(10, 33));
+		Assert.Equal(set.battleViwe.getSoulNum, PlayerPrefs.GetInt("HaveSoul"));
 	}
 
 	[Fact]
@@ -264,7 +281,12 @@ public class MainRunTests : MainTest
 		Assert.Equal(1.5f, X(s) - X(pl), 1);
 		Host.Trigger(s.gameObject, pl.gameObject);
 		Assert.True(s == null && pl.hitDamageFlg && pl.body2d.velocity.x < 0);
+		s = Shot(2, 1, true);
+		Assert.True(V(s).y < 0 && V(s).x < 0);
+		Host.Trigger(s.gameObject, "PlayerSkill");
+		Host.Trigger(Shot(2).gameObject, "ShotBlock");
 		Run(0.6f);
+		Assert.Empty(All<EnemyShot>());
 		EnemyScript e = Spawn(1, 2);
 		s = Shot(1);
 		Host.Trigger(s.gameObject, Sword);
@@ -273,12 +295,6 @@ public class MainRunTests : MainTest
 		Assert.True(s == null && e.HP < e.maxHP);
 		Do("PlayerScript.SkillButton 0");
 		Host.Trigger(Shot(1).gameObject, pl.GetComponentInChildren<SkillObj>().gameObject);
-		Assert.Equal(4, All<EnemyShot>().Length);
-		s = Shot(1, 1, true);
-		Assert.True(V(s).y < 0 && V(s).x < 0);
-		Host.Trigger(s.gameObject, "PlayerSkill");
-		Host.Trigger(Shot(1).gameObject, "ShotBlock");
-		Run(0.05f);
 		Assert.Equal(4, All<EnemyShot>().Length);
 	}
 
