@@ -8,13 +8,21 @@ public class SkillGatyaWindow : MonoBehaviour {
 
 	//空いている所持枠に入れて表示する
 	public void StartGetPark (int skill) {
-		for (int i = 0; i < GlobalParam.haveMaxSkillNum; i++) {
-			if (!PlayerPrefs.HasKey ("SkillData" + i)) {
-				PlayerPrefs.SetInt ("SkillData" + i, skill);
-				break;
-			}
+		int i = FreeSlot ();
+		if (i >= 0) {
+			PlayerPrefs.SetInt ("SkillData" + i, skill);
 		}
 		skillNameText.text = PlayerData.SkillName [skill];
 		window.SetActive (true);
+	}
+
+	//最初の空いている所持枠（なければ-1）
+	public int FreeSlot () {
+		for (int i = 0; i < GlobalParam.haveMaxSkillNum; i++) {
+			if (!PlayerPrefs.HasKey ("SkillData" + i)) {
+				return i;
+			}
+		}
+		return -1;
 	}
 }

@@ -48,13 +48,7 @@ public class YesNoButtonControoler : MonoBehaviour {
 		switch (type) {
 		case 0:
 			//所持枠が空いていなければ獲得しない
-			int free = 0;
-			for (int i = 0; i < GlobalParam.haveMaxSkillNum; i++) {
-				if (!PlayerPrefs.HasKey ("SkillData" + i)) {
-					free++;
-				}
-			}
-			if (free == 0) {
+			if (setting.homeControoler.skillGatyaWindow.FreeSlot () < 0) {
 				text.text = question + "\nアビリティの所持枠がいっぱいです";
 				return;
 			}

@@ -47,7 +47,7 @@ namespace UnityEngine
 				foreach (Collider2D c in solids)
 				{
 					Bounds o = c.bounds;
-					if (Physics2D.BodyOf(c) != this && o.max.y >= b.min.y && o.max.y <= b.center.y - d.y && o.min.x < b.max.x && o.max.x > b.min.x) top = Math.Max(top, o.max.y);
+					if (o.max.y >= b.min.y && o.max.y <= b.center.y - d.y && o.min.x < b.max.x && o.max.x > b.min.x && Physics2D.BodyOf(c) != this) top = Math.Max(top, o.max.y);
 				}
 				if (top > float.NegativeInfinity)
 				{
