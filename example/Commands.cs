@@ -53,8 +53,9 @@ public static class Commands
 
 	/// <summary>
 	/// A tap on a control wired to Type.Method (on the named object's component for Name/Type.Method;
-	/// with a fixed argument, the command's argument picks the control): the first one enabled and
-	/// active in the hierarchy calls that handler, as in Unity; else nothing is called.
+	/// with a fixed argument, the command's argument picks the control): the first one enabled,
+	/// active in the hierarchy and not covered calls that handler, as in Unity; else nothing is called.
+	/// A slider takes the argument as its value, kept to its range, and hands that value on.
 	/// </summary>
 	static string Click(string[] w)
 	{
@@ -78,13 +79,18 @@ public static class Commands
 					if (call.target == null || call.target.GetType().Name != typeName || call.method != method) continue;
 					if (name != null && !("/" + PathOf(call.target.gameObject)).EndsWith("/" + name)) continue;
 					if (call.arg != null && w.Length > 1 && !call.arg.Equals(Arg(w[1], call.arg.GetType()))) continue;
-					if (control.enabled && obj.activeInHierarchy) return Call(call.target, method, call.arg, w);
+					if (control.enabled && obj.activeInHierarchy && !Host.Covered(control))
+					{
+						if (!(control is Slider slider)) return Call(call.target, method, call.arg, w);
+						slider.value = Num(w.Length > 1 ? w[1] : "0");
+						return Call(call.target, method, slider.value, w);
+					}
 					if (refused == null || obj.activeInHierarchy && !refused.gameObject.activeInHierarchy) refused = control;
 				}
 			}
 		}
 		if (refused == null) return "no button for " + w[0];
-		return Kind(refused) + PathOf(refused.gameObject) + (refused.gameObject.activeInHierarchy ? " is off" : " is hidden");
+		return Kind(refused) + PathOf(refused.gameObject) + (!refused.gameObject.activeInHierarchy ? " is hidden" : refused.enabled ? " is covered" : " is off");
 	}
 
 	/// <summary>
@@ -118,7 +124,7 @@ public static class Commands
 
 	/// <summary>
 	/// Every active text on the screen with its object's path, then the visible buttons (and sliders)
-	/// with what each calls, as a command taps it; "(off)" marks one switched off.
+	/// with what each calls, as a command taps it; "(off)" marks one switched off, "(covered)" one under a window.
 	/// </summary>
 	public static string Shown()
 	{
@@ -134,7 +140,7 @@ public static class Commands
 			foreach (Selectable control in obj.GetComponents<Selectable>())
 			{
 				if (!obj.activeInHierarchy || Host.Wired(control).Count == 0) continue;
-				sb.Append(Kind(control)).Append(PathOf(obj)).Append(control.enabled ? ":" : " (off):");
+				sb.Append(Kind(control)).Append(PathOf(obj)).Append(!control.enabled ? " (off):" : Host.Covered(control) ? " (covered):" : ":");
 				string sep = " ";
 				foreach (var call in Host.Wired(control))
 				{

@@ -38,6 +38,7 @@ public static class HomeScene
 		home.bage = new[] { Kit.Obj("TicketBage", home.meinMenuButton) };
 		home.bageText = new[] { T("Num", home.bage[0]) };
 		setting.backSeet = home.backSheet = Kit.Obj("BackSheet", canvas, false);
+		Host.Cover(home.backSheet);
 
 		GameObject login = home.loginBunasWindow = Kit.Obj("LoginBunasWindow", canvas, false);
 		T("Title", login, "ログインボーナス");
@@ -45,11 +46,13 @@ public static class HomeScene
 		home.logionBunasSoulText = T("Soul", login);
 		home.showAdMuviewButton = Kit.Button(T("AdButton", login, "動画を見てもう一度もらう").gameObject, home, "ShowAdButton_Login").gameObject;
 		Kit.Button(Kit.Obj("CloseButton", login), home, "CloseLogionButton");
+		Host.Cover(login);
 		home.scialWindow = Kit.Add<ScialWindow>("ScialWindow", canvas, false);
 		home.scialWindow.setting = setting;
 		T("Text", home.scialWindow.gameObject, "ゲームを楽しんでいただけていますか？\nよろしければレビューをお願いします");
 		Kit.Button(Kit.Obj("ReviewButton", home.scialWindow.gameObject), home.scialWindow, "ReviewButton");
 		Kit.Button(Kit.Obj("CloseButton", home.scialWindow.gameObject), home.scialWindow, "CloseButton");
+		Host.Cover(home.scialWindow.gameObject);
 
 		MaterialWindow mw = Kit.Add<MaterialWindow>("MaterialWindow", canvas, false);
 		mw.setting = setting;

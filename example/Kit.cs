@@ -126,7 +126,7 @@ public static class Kit
 	}
 
 	/// <summary>
-	/// The yes/no question and the tutorial window; returns the question.
+	/// The yes/no question and the tutorial window, each over all drawn before it; returns the question.
 	/// </summary>
 	public static YesNoButtonControoler Dialogs(SettingManerger setting, GameObject canvas)
 	{
@@ -136,11 +136,13 @@ public static class Kit
 		yn.text = T("Text", yn.window);
 		Button(Obj("YesButton", yn.window), yn, "YesButton");
 		Button(Obj("NoButton", yn.window), yn, "NoButton");
+		Host.Cover(yn.window);
 		TyutorealControoler tc = setting.tyutorealControoler = Add<TyutorealControoler>("Tyutoreal", canvas);
 		tc.setting = setting;
 		tc.window = Obj("Window", tc.gameObject, false);
 		tc.text = T("Text", tc.window);
 		Button(Obj("CloseButton", tc.window), tc, "CloseButton");
+		Host.Cover(tc.window);
 		return yn;
 	}
 

@@ -14,7 +14,6 @@ public static class MainScene
 		SettingManerger setting = Kit.Setting();
 		GameObject canvas = Kit.Obj("Canvas");
 		setting.damageCanvas = Kit.Obj("DamageCanvas");
-		setting.backSeet = Kit.Obj("BackSeet", canvas, false);
 		setting.blackFeed = Kit.Obj("BlackFeed", canvas, false);
 		setting.blackFeed.AddComponent<DOTweenAnimation>();
 
@@ -81,6 +80,8 @@ public static class MainScene
 		gc.Button[5] = Kit.Obj("Skills", gc.Button[4]);
 		for (int i = 0; i < 3; i++) Kit.Button(Kit.Obj("Skill" + i, gc.Button[5]), player, "SkillButton", i);
 		Kit.Button(Kit.Obj("StopButton", canvas), gc, "StopButton");
+		// Drawn over the battle buttons: the back sheet, then the windows of a run's end, each covering what is under it.
+		Host.Cover(setting.backSeet = Kit.Obj("BackSeet", canvas, false));
 
 		GameOverWindow go = gc.gameOverWindow = Kit.Add<GameOverWindow>("GameOverWindow", canvas, false);
 		go.gameControooler = gc;
@@ -93,6 +94,8 @@ public static class MainScene
 		T("Label", go.adMoviewButton, "動画を見てリザレクト");
 		Kit.Button(Kit.Obj("CloseButton", go.retryWindow), go, "CloseRetryWindow");
 		Kit.Button(Kit.Obj("GameendButton", go.gameObject), go, "GameendButton");
+		Host.Cover(go.gameObject);
+		Host.Cover(go.retryWindow);
 		gc.rezarectEff = Kit.Obj("RezarectEff", null, false);
 
 		MaterialWindow mw = gc.materialWindow = Kit.Add<MaterialWindow>("MaterialWindow", canvas, false);
@@ -108,6 +111,7 @@ public static class MainScene
 			mw.plateText[i] = T("Text", mw.plate[i]);
 		}
 		Kit.Button(Kit.Obj("CloseButton", mw.gameObject), mw, "CloseButton");
+		Host.Cover(mw.gameObject);
 
 		gc.gameClearObj = Kit.Obj("GameClear", canvas, false);
 		gc.nextStageButton = Kit.Button(Kit.Obj("NextStageButton", gc.gameClearObj), gc, "NextStargeButton").gameObject;
@@ -120,6 +124,8 @@ public static class MainScene
 		for (int i = 0; i < 5; i++) sc.rewardText[i] = T("Reward" + i, sc.gameObject);
 		sc.pointText = T("Point", sc.gameObject);
 		Kit.Button(Kit.Obj("CloseButton", sc.gameObject), sc, "CloseButton");
+		Host.Cover(gc.gameClearObj);
+		Host.Cover(sc.gameObject);
 
 		gc.dungeonControoler = DungeonWindow(setting, canvas, gc, "CloseDungeonWindow");
 

@@ -56,6 +56,7 @@ namespace UnityHost
 		{
 			pendingScene = null;
 			foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null && !g.dontDestroy) DestroyNow(g);
+			covers.RemoveAll(c => c.destroyed);
 			Application.loadedLevelName = name;
 			Log("scene: " + name);
 			BeginBuild();
@@ -71,7 +72,7 @@ namespace UnityHost
 				g.destroyed = true;
 				foreach (Component c in g.comps) { c.destroyed = true; c.isOn = false; }
 			}
-			objects.Clear(); comps.Clear(); invokes.Clear(); coroutines.Clear(); tweens.Clear(); doomed.Clear(); built.Clear();
+			objects.Clear(); comps.Clear(); covers.Clear(); invokes.Clear(); coroutines.Clear(); tweens.Clear(); doomed.Clear(); built.Clear();
 			building = 0; pendingScene = null; now = 0;
 			Resources.assets.Clear(); Input.Clear(); IT_Gesture.Clear(); Physics2D.Clear();
 			Time.timeScale = 1; Time.frameCount = 0; Time.deltaTime = 0; Time.unscaledTime = 0;
@@ -163,6 +164,35 @@ namespace UnityHost
 		/// method, with a fixed argument, or null for the tap's own value, as the editor wires it.</summary>
 		public static void Wire(UnityEngine.UI.Selectable control, MonoBehaviour target, string method, object arg = null) { control.calls.Add((target, method, arg)); }
 		public static IReadOnlyList<(MonoBehaviour target, string method, object arg)> Wired(UnityEngine.UI.Selectable control) { return control.calls; }
+
+		static readonly List<GameObject> covers = new List<GameObject>();
+
+		/// <summary>Marks a layer that, while active, takes the taps meant for every control drawn
+		/// before it in its canvas (earlier in the hierarchy's order) and outside itself.</summary>
+		public static void Cover(GameObject layer) { covers.Add(layer); }
+
+		public static bool Covered(UnityEngine.UI.Selectable control)
+		{
+			foreach (GameObject c in covers)
+				if (!c.destroyed && c.activeInHierarchy && c.transform.root == control.transform.root && Before(control.transform, c.transform)) return true;
+			return false;
+		}
+
+		/// <summary>Whether a is drawn before b: earlier in a depth-first walk of their hierarchy,
+		/// so a parent before its children.</summary>
+		static bool Before(Transform a, Transform b)
+		{
+			List<int> pa = Order(a), pb = Order(b);
+			for (int i = 0; i < pa.Count && i < pb.Count; i++) if (pa[i] != pb[i]) return pa[i] < pb[i];
+			return pa.Count < pb.Count;
+		}
+
+		static List<int> Order(Transform t)
+		{
+			List<int> path = new List<int>();
+			for (; t.parent != null; t = t.parent) path.Insert(0, t.parent.children.IndexOf(t));
+			return path;
+		}
 
 		public static List<GameObject> Objects() { return new List<GameObject>(objects); }
 

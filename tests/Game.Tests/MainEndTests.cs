@@ -153,10 +153,11 @@ public class MainEndTests : MainTest
 	}
 
 	[Fact]
-	public void PauseStopsTimeAndNoResumes()
+	public void PauseStopsTimeCoversThePauseButtonAndNoResumes()
 	{
 		Play();
 		Do("GameControoler.StopButton");
+		Assert.Equal("button Canvas/StopButton is covered", Do("GameControoler.StopButton"));
 		float t = GlobalParam.gameTime;
 		Run(1);
 		Assert.True(GlobalParam.gameTime == t && GlobalParam.nowStep == GlobalParam.STEP.NONE);
