@@ -30,6 +30,7 @@ public static class MainScene
 		body.size = new Vector2(0.2f, 0.4f);
 		body.offset = new Vector2(0, 0.2f);
 		player.isGroundCheker = Box("GroundCheker", player.gameObject, "Untagged", new Vector2(0.2f, 0.1f)).AddComponent<IsGroundCheker>();
+		player.isGroundCheker.gameObject.layer = LayerMask.NameToLayer("GroundCheker");
 		player.attackCollider = new Collider2D[2];
 		for (int i = 0; i < 2; i++) player.attackCollider[i] = Box("Attack" + i, player.gameObject, "playerAttack", new Vector2(0.5f, 0.4f), false).GetComponent<Collider2D>();
 		foreach (Collider2D c in player.attackCollider) c.offset = new Vector2(0, 0.2f);

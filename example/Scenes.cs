@@ -24,13 +24,16 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// A fresh start of the player: engine, statics and resources anew, then the first scene.
+	/// A fresh start of the player: engine, statics, the project's physics settings and resources anew, then the first scene.
 	/// </summary>
 	public static void Start(string scene, string prefsFile)
 	{
 		Host.Reset();
 		if (prefsFile != null) Host.UsePrefsFile(prefsFile);
 		ResetStatics();
+		// The project's layer rule: a ground checker (and a corpse moved to its layer) meets only the ground and the blocks.
+		for (int l = 0; l < 32; l++)
+			if (l != LayerMask.NameToLayer("Ground") && l != LayerMask.NameToLayer("Block")) Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("GroundCheker"), l);
 		Host.SceneBuilder = Build;
 		StageResources.Register();
 		Host.LoadScene(scene);

@@ -3,7 +3,7 @@ using UnityHost;
 
 /// <summary>
 /// Blank placeholders for every prefab FloorBuilder loads from Resources: floors (each a ground
-/// box with ObjGrupe, most with an enemy, tier-1 floors with a hole), goal floors with their "Goal" trigger and boss,
+/// box with ObjGrupe, most with an ordinary enemy, tier-1 floors with a hole), goal floors with their "Goal" trigger and boss,
 /// backgrounds and stage objects, for stages 0-3. A floor's ground top is 0.1 above its place.
 /// </summary>
 public static class StageResources
@@ -26,6 +26,8 @@ public static class StageResources
 			{
 				GameObject goal = Floor("GoalFloor_" + s + "_" + b, b == 0 ? -1 : b == 3 ? 43 : s * 13 + 12);
 				MainScene.Box("Goal", goal, "Goal", new Vector2(0.5f, 2f)).transform.localPosition = new Vector3(1.1f, 0.5f, 0);
+				// area 10's goal floor stands 1.35 further on; its ground reaches back to the floor before it
+				if (b == 3) Ground(goal, -1.925f, 1.35f);
 				Host.AddResource("StageObj/GoalFloor_" + s + "_" + b, goal);
 			}
 			for (int k = 0; k < 2; k++)
@@ -37,7 +39,12 @@ public static class StageResources
 			if (GameData.StageDatas[s, 6] == 1) Host.AddResource("StageObj/StageObj/StageObj_" + s, Host.Prefab("StageObj_" + s));
 			for (int i = 0; i < 6; i++)
 				for (int e = 0; e < GameData.StageDatas[s, i]; e++)
-					Host.AddResource("StageObj/Level" + i + "/Stage" + s + "/Ground" + s + "_" + i + "_" + e, Floor("Ground" + s + "_" + i + "_" + e, i == 0 && e == 1 ? -1 : s * 13 + (i * 2 + e) % 12, i == 1));
+				{
+					// ordinary enemies only: a boss (column 0 of -1) gives way to the next one
+					int enemy = s * 13 + (i * 2 + e) % 12;
+					if (EnemyData.EnemyDatas[enemy, 0] == -1) enemy++;
+					Host.AddResource("StageObj/Level" + i + "/Stage" + s + "/Ground" + s + "_" + i + "_" + e, Floor("Ground" + s + "_" + i + "_" + e, i == 0 && e == 1 ? -1 : enemy, i == 1));
+				}
 		}
 	}
 
@@ -62,6 +69,7 @@ public static class StageResources
 		GameObject g = MainScene.Box("Ground", f, "Ground", new Vector2(width, 0.2f));
 		g.transform.localPosition = new Vector3(x, 0, 0);
 		g.GetComponent<BoxCollider2D>().isTrigger = false;
+		g.layer = LayerMask.NameToLayer("Ground");
 	}
 
 	/// <summary>
@@ -87,6 +95,11 @@ public static class StageResources
 		es.attackCollider = MainScene.Box("Attack", e, "EnemyAttack", new Vector2(0.3f, 0.3f), false);
 		es.attackCollider.transform.localPosition = new Vector3(-0.25f, 0.2f, 0);
 		es.isGroundCheker = MainScene.Box("GroundCheker", e, "Untagged", new Vector2(0.2f, 0.1f)).AddComponent<IsGroundCheker>();
+		// the feet: a solid box on the ground checkers' layer that keeps it on the floor while its capsule is off
+		GameObject foot = MainScene.Box("Foot", e, "Untagged", new Vector2(0.2f, 0.1f));
+		foot.GetComponent<BoxCollider2D>().isTrigger = false;
+		foot.GetComponent<BoxCollider2D>().offset = new Vector2(0, 0.05f);
+		foot.layer = es.isGroundCheker.gameObject.layer = LayerMask.NameToLayer("GroundCheker");
 		es.enemyShotObj = shot;
 		return e;
 	}

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): plain 2D physics on bounding boxes: gravity, landing on colliders, friction, contact messages, Raycast.
+// Stand-in for the Unity engine (UnityEngine): plain 2D physics on bounding boxes: gravity, landing on colliders, friction, contact messages, the layer rule, Raycast.
 using System;
 using System.Collections.Generic;
 using UnityHost;
@@ -24,7 +24,8 @@ namespace UnityEngine
 		internal bool grounded;
 
 		/// <summary>One step: gravity (Dynamic only), friction while it rests, the move, and a
-		/// Dynamic body with a solid collider of its own lands on a solid collider it falls onto.</summary>
+		/// Dynamic body lands where a solid collider of its own (on it or a child) falls onto a
+		/// solid collider that its layer meets.</summary>
 		internal void Move(float dt, List<Collider2D> solids)
 		{
 			if (bodyType == RigidbodyType2D.Static) return;
@@ -37,21 +38,23 @@ namespace UnityEngine
 			if ((constraints & RigidbodyConstraints2D.FreezePositionY) != 0) d.y = 0;
 			transform.position += (Vector3)d;
 			grounded = false;
-			Collider2D own = null;
-			foreach (Collider2D c in GetComponents<Collider2D>()) if (c.enabled && !c.isTrigger) own = c;
-			if (dynamic && d.y < 0 && own != null)
+			if (dynamic && d.y < 0)
 			{
-				// It lands where its box's centre was above the other's top and its bottom is now below it.
-				Bounds b = own.bounds;
-				float top = float.NegativeInfinity;
-				foreach (Collider2D c in solids)
+				// A box lands where its centre was above the other's top and its bottom is now below it.
+				float lift = float.NegativeInfinity;
+				foreach (Collider2D own in GetComponentsInChildren<Collider2D>())
 				{
-					Bounds o = c.bounds;
-					if (o.max.y >= b.min.y && o.max.y <= b.center.y - d.y && o.min.x < b.max.x && o.max.x > b.min.x && Physics2D.BodyOf(c) != this) top = Math.Max(top, o.max.y);
+					if (!own.enabled || own.isTrigger || Physics2D.BodyOf(own) != this) continue;
+					Bounds b = own.bounds;
+					foreach (Collider2D c in solids)
+					{
+						Bounds o = c.bounds;
+						if (o.max.y >= b.min.y && o.max.y <= b.center.y - d.y && o.min.x < b.max.x && o.max.x > b.min.x && Physics2D.BodyOf(c) != this && Physics2D.Meet(own, c)) lift = Math.Max(lift, o.max.y - b.min.y);
+					}
 				}
-				if (top > float.NegativeInfinity)
+				if (lift > float.NegativeInfinity)
 				{
-					transform.position += new Vector3(0, top - b.min.y, 0);
+					transform.position += new Vector3(0, lift, 0);
 					v.y = 0;
 					grounded = true;
 				}
@@ -135,7 +138,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < live.Count; j++)
 				{
 					Collider2D a = live[i], b = live[j];
-					if (body[i] == null && body[j] == null || body[i] == body[j] || !Overlap(box[i], box[j])) continue;
+					if (body[i] == null && body[j] == null || body[i] == body[j] || !Meet(a, b) || !Overlap(box[i], box[j])) continue;
 					if (touching.Contains((a, b))) next.Add((a, b));
 					else if (!a.destroyed && !b.destroyed && Started(a) && Started(b))
 					{
@@ -147,7 +150,18 @@ namespace UnityEngine
 			touching = next;
 		}
 
-		internal static void Clear() { touching.Clear(); }
+		internal static void Clear() { touching.Clear(); ignored.Clear(); }
+
+		static readonly HashSet<(int, int)> ignored = new HashSet<(int, int)>();
+
+		/// <summary>The project's layer rule: colliders on these two layers neither touch nor land on each other.</summary>
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		{
+			if (ignore) { ignored.Add((layer1, layer2)); ignored.Add((layer2, layer1)); }
+			else { ignored.Remove((layer1, layer2)); ignored.Remove((layer2, layer1)); }
+		}
+
+		internal static bool Meet(Collider2D a, Collider2D b) { return !ignored.Contains((a.gameObject.layer, b.gameObject.layer)); }
 
 		internal static Rigidbody2D BodyOf(Collider2D c)
 		{

@@ -220,6 +220,18 @@ public class MainRunTests : MainTest
 	}
 
 	[Fact]
+	public void OneAttackHitsAnEnemyOnce()
+	{
+		Play();
+		int plain = Strike(Spawn(1, 0.3f), Sword);
+		EnemyScript e = Spawn(1, 0.3f);
+		e.HP = 1000;
+		Do("PlayerScript.AttackButton");
+		Run(0.4f);
+		Assert.Equal(plain, 1000 - e.HP);
+	}
+
+	[Fact]
 	public void DamageGrowsNearerInTheAirAndTriplesOnACritical()
 	{
 		Play();
