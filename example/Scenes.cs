@@ -32,8 +32,8 @@ public static class Scenes
 		if (prefsFile != null) Host.UsePrefsFile(prefsFile);
 		ResetStatics();
 		// The project's layer rule: a ground checker (and a corpse moved to its layer) meets only the ground and the blocks.
-		for (int l = 0; l < 32; l++)
-			if (l != LayerMask.NameToLayer("Ground") && l != LayerMask.NameToLayer("Block")) Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("GroundCheker"), l);
+		int checker = LayerMask.NameToLayer("GroundCheker"), ground = LayerMask.NameToLayer("Ground"), block = LayerMask.NameToLayer("Block");
+		for (int l = 0; l < 32; l++) if (l != ground && l != block) Physics2D.IgnoreLayerCollision(checker, l);
 		Host.SceneBuilder = Build;
 		StageResources.Register();
 		Host.LoadScene(scene);
