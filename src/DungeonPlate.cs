@@ -33,8 +33,8 @@ public class DungeonPlate : MonoBehaviour {
 			textObj [2].SetActive (true);
 			textObj [3].SetActive (false);
 			float time = PlayerPrefs.GetFloat("BestClearTime"+num);
-			// Seconds are floored before "F2", so 75.3 reads "01:15.00".
-			text [2].text = Mathf.Floor(time/60).ToString("00")+":"+Mathf.Floor(time%60).ToString("F2");
+			// Seconds keep their hundredths, so 75.3 reads "01:15.30".
+			text [2].text = Mathf.Floor(time/60).ToString("00")+":"+(time%60).ToString("F2");
 			text [3].text = GetRewordText (num);
 		}else{
 			text [0].text = StageNumText(GlobalParam.stageNum);

@@ -451,10 +451,9 @@ public class EnemyScript : MonoBehaviour
                 }
                 else if(skillData[skillIndex, 3] < -1)
                 {
-                    // Values below -1 scale the distance as a percentage. Integer column times a
-                    // float distance, so the negative percentage makes the result negative and it
-                    // is clamped to 0.
-                    float hitbackAve = ((gameObject.transform.position.x - col.transform.position.x) * skillData[skillIndex, 3] / 100);
+                    // Values below -1 scale the distance as a percentage: -150 pushes by 1.5 times
+                    // the distance. An enemy behind the skill object is clamped to 0.
+                    float hitbackAve = ((gameObject.transform.position.x - col.transform.position.x) * -skillData[skillIndex, 3] / 100);
                     if (hitbackAve < 0)
                     {
                         hitbackAve = 0;
@@ -536,7 +535,7 @@ public class EnemyScript : MonoBehaviour
 
     private void CheckPlayerHit()
     {
-        if (paryFlg == false)
+        if (paryFlg == false && !deadFlg)
         {
        
             HitAttack();
@@ -606,14 +605,11 @@ public class EnemyScript : MonoBehaviour
         GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
     }
 
-    /// <summary>
-    /// Leaves the color-change effect disabled, unlike OffFleezeFlg, which re-enables it.
-    /// </summary>
     private void OfffleamFlgFlg()
     {
         if (GetComponent<_2dxFX_ColorChange>() != null)
         {
-            GetComponent<_2dxFX_ColorChange>().enabled = false;
+            GetComponent<_2dxFX_ColorChange>().enabled = true;
         }
 
        

@@ -128,10 +128,10 @@ public class EnemyShot : MonoBehaviour {
 		if(obj.GetComponent<SpriteRenderer>() != null){
 			obj.GetComponent<SpriteRenderer>().flipX = !GetComponent<SpriteRenderer>().flipX;
 		}
-		obj.GetComponent<EnemyShot>().moveSpeed = this.moveSpeed;
 		// Random x offset in -0.1 to 0.25 and y in -0.35 to 0.35 fan the clones out so they don't
-		// overlap.
-		obj.GetComponent<Rigidbody2D>().velocity = new Vector2(moveSpeed * -1 + UnityEngine.Random.Range(-0.1f,0.25f), UnityEngine.Random.Range(-0.35f,0.35f));
+		// overlap; the clone's Start keeps both.
+		obj.GetComponent<EnemyShot>().moveSpeed = this.moveSpeed + UnityEngine.Random.Range(-0.1f,0.25f);
+		obj.GetComponent<Rigidbody2D>().velocity = new Vector2(obj.GetComponent<EnemyShot>().moveSpeed, UnityEngine.Random.Range(-0.35f,0.35f));
 		Destroy(obj,2.5f);
 	}
 	void ColliderOn(){

@@ -164,11 +164,12 @@ public class HelpControoler : MonoBehaviour {
 			TitleLabel.text = HelpTitleEn[ID];
 		}
 
-		// Topic IDs are read from the Japanese table's second column for both languages. The scan
+		// Topic IDs are read from the second column of the table for the current language. The scan
 		// stops at the first row whose ID matches, and that row opens the topic. If no row
 		// matches, the title changes but the text and buttons keep whatever they showed before.
-		for(int i=0;i<HelpTextJP.GetLength(0);i++){
-			if(int.Parse(HelpTextJP[i,1])==ID){
+		string[,] helpText = GlobalParam.langage==0 ? HelpTextJP : HelpTextEn;
+		for(int i=0;i<helpText.GetLength(0);i++){
+			if(int.Parse(helpText[i,1])==ID){
 				startNum = i;
 				ShowText(i);
 				break;
@@ -184,6 +185,7 @@ public class HelpControoler : MonoBehaviour {
 	private void ShowText(int num){
 		soundController.SoundPlay (0);
 		nowTextNum = num;
+		string[,] helpText = GlobalParam.langage==0 ? HelpTextJP : HelpTextEn;
 
 		if(GlobalParam.langage==0){
 			TextLabel.text = HelpTextJP[num,0];
@@ -196,7 +198,7 @@ public class HelpControoler : MonoBehaviour {
 		if(num!=0){
 			// The back button shows only when the previous row has the same topic ID. With topic 1
 			// at rows 3 to 7, row 3 hides it because row 2 belongs to topic 0.
-			if (int.Parse(HelpTextJP [num-1, 1]) != nowID) {
+			if (int.Parse(helpText [num-1, 1]) != nowID) {
 				backButton.SetActive (false);
 			}else{
 				backButton.SetActive (true);
@@ -207,11 +209,11 @@ public class HelpControoler : MonoBehaviour {
 
 		// The last row has no following row, so the next button is hidden before any neighbour is
 		// read.
-		if (num < HelpTextJP.GetLength(0)-1) {
+		if (num < helpText.GetLength(0)-1) {
 			// The next button shows only when the following row has the same topic ID, so each
 			// topic's rows must sit next to each other in the table. A topic split across the
 			// table would page only through its first run.
-			if (int.Parse (HelpTextJP [num + 1, 1]) == nowID) {			
+			if (int.Parse (helpText [num + 1, 1]) == nowID) {			
 				nextButton.SetActive (true);
 			} else {
 				nextButton.SetActive (false);

@@ -183,8 +183,8 @@ public class OpningControoler : MonoBehaviour {
                 clickActive = false;
                 seenObj.SetActive(false);
                 // The loop body runs once at most because of the break, so the ending always
-                // starts with the label named in the first row.
-                ShowText(int.Parse(EndingTextJP[i, 1]));
+                // starts with the label named in the first row of the current language's table.
+                ShowText(int.Parse((GlobalParam.langage == 0 ? EndingTextJP : EndingTextEN)[i, 1]));
                 break;
             }
         }
@@ -355,11 +355,12 @@ public class OpningControoler : MonoBehaviour {
 	private void CallShowText(){
         if (GlobalParam.endingFlg)
         {
-            // The row count and label column are read from the Japanese table for both languages,
-            // while ShowText reads the line text from the table for the current language.
-            if (nowTextNum < EndingTextJP.GetLength(0))
+            // The row count and label column are read from the table for the current language,
+            // as ShowText reads the line text.
+            string[,] endingStr = GlobalParam.langage == 0 ? EndingTextJP : EndingTextEN;
+            if (nowTextNum < endingStr.GetLength(0))
             {
-                ShowText(int.Parse(EndingTextJP[nowTextNum,1]));
+                ShowText(int.Parse(endingStr[nowTextNum,1]));
             }
             else 
             {

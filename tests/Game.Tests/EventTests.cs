@@ -104,6 +104,31 @@ public class EventTests : TestBase
 	}
 
 	[Fact]
+	public void EnglishEndingRunsThroughItsOwnLinesAndSavesTheEnd()
+	{
+		StartEnding();
+		GlobalParam.langage = 1;
+		try
+		{
+			Run(4.1f);
+			Assert.StartsWith("With a bloodcurdling", Label(0));
+			for (int line = 1; line < 15; line++)
+			{
+				Do("key mouse");
+				Run(line == 13 ? 8f : 3.4f);
+			}
+			Assert.Equal("END", Label(0));
+			Assert.False(Host.Find("backFeed").activeSelf);
+			Do("key mouse");
+			Run(1f);
+			Assert.True(Host.Find("endingWindow").activeSelf);
+			Do("OpningControoler.EndingButton");
+			Assert.Equal(1, PlayerPrefs.GetInt("EndingFlg"));
+		}
+		finally { GlobalParam.langage = 0; }
+	}
+
+	[Fact]
 	public void EndingSkipOpensTheThankYouWindowAtOnce()
 	{
 		StartEnding();

@@ -180,6 +180,17 @@ public class HomeMenuTests : HomeTestBase
 		Do("HelpControoler.PrivacyPolicyJump");
 		Host.Log = Console.WriteLine;
 		Assert.Contains("OpenURL: https://", log);
+		// In English a topic pages through the English table's own rows.
+		GlobalParam.langage = 1;
+		try
+		{
+			Do("HelpButton1/HelpButton.Button");
+			Assert.StartsWith("[Composure]", help.TextLabel.text);
+			for (int i = 0; i < 5; i++) Do("HelpList/HelpControoler.NextButton");
+			Assert.StartsWith("[Luck]", help.TextLabel.text);
+			Assert.False(help.nextButton.activeSelf);
+		}
+		finally { GlobalParam.langage = 0; }
 	}
 
 	[Fact]

@@ -153,6 +153,18 @@ public class MainRunTests : MainTest
 	}
 
 	[Fact]
+	public void PushAbilityPushesByItsShareOfTheDistance()
+	{
+		Play(() => { PlayerPrefs.SetInt("EquipeSkill_0", 4); PlayerPrefs.SetInt("TrainingTyutorealFlg3", 1); });
+		EnemyScript e = Spawn(47, 1.5f);
+		Do("PlayerScript.SkillButton 0");
+		SkillObj skill = pl.GetComponentInChildren<SkillObj>();
+		float push = (X(e) - X(skill)) * 1.5f;
+		Strike(e, skill.gameObject);
+		Assert.Equal(push * EnemyData.EnemyDatas[47, 2] / 10f, V(e).x, 2);
+	}
+
+	[Fact]
 	public void DashAbilityGoesTheWayThePlayerFaces()
 	{
 		Play(() => { PlayerPrefs.SetInt("EquipeSkill_0", 6); PlayerPrefs.SetInt("TrainingTyutorealFlg3", 1); });
