@@ -30,6 +30,9 @@ public abstract class MainTest : TestBase
 		Run(run);
 	}
 
+	// A run with ability id in slot 0, its tutorial seen.
+	protected void PlayAbility(int id) { Play(() => { PlayerPrefs.SetInt("EquipeSkill_0", id); PlayerPrefs.SetInt("TrainingTyutorealFlg3", 1); }); }
+
 	GameObject Put(GameObject prefab, float dx, float dy) { return Object.Instantiate(prefab, pl._transForm.position + new Vector3(dx, dy, 0), Quaternion.identity); }
 
 	// An enemy dx ahead of the player; move 24 stands still.
@@ -136,7 +139,7 @@ public class MainRunTests : MainTest
 	[Fact]
 	public void AbilityHitsPushesAndFreezesWithCooldown()
 	{
-		Play(() => { PlayerPrefs.SetInt("EquipeSkill_0", 2); PlayerPrefs.SetInt("TrainingTyutorealFlg3", 1); });
+		PlayAbility(2);
 		EnemyScript e = Spawn(47, 0.6f);
 		Do("PlayerScript.SkillButton 0");
 		SkillObj skill = pl.GetComponentInChildren<SkillObj>();
@@ -155,7 +158,7 @@ public class MainRunTests : MainTest
 	[Fact]
 	public void PushAbilityPushesByItsShareOfTheDistance()
 	{
-		Play(() => { PlayerPrefs.SetInt("EquipeSkill_0", 4); PlayerPrefs.SetInt("TrainingTyutorealFlg3", 1); });
+		PlayAbility(4);
 		EnemyScript e = Spawn(47, 1.5f);
 		Do("PlayerScript.SkillButton 0");
 		SkillObj skill = pl.GetComponentInChildren<SkillObj>();
@@ -167,7 +170,7 @@ public class MainRunTests : MainTest
 	[Fact]
 	public void DashAbilityGoesTheWayThePlayerFaces()
 	{
-		Play(() => { PlayerPrefs.SetInt("EquipeSkill_0", 6); PlayerPrefs.SetInt("TrainingTyutorealFlg3", 1); });
+		PlayAbility(6);
 		Do("PlayerScript.LeftButtonDown");
 		Do("PlayerScript.MoveButtonUp");
 		float x = X(pl);
@@ -299,7 +302,7 @@ public class MainRunTests : MainTest
 	[Fact]
 	public void ShotsHurtAreKnockedBackAndBroken()
 	{
-		Play(() => { PlayerPrefs.SetInt("EquipeSkill_0", 5); PlayerPrefs.SetInt("TrainingTyutorealFlg3", 1); });
+		PlayAbility(5);
 		EnemyShot s = Shot(2);
 		Run(0.5f);
 		Assert.Equal(1.5f, X(s) - X(pl), 1);
