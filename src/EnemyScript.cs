@@ -527,7 +527,7 @@ public class EnemyScript : MonoBehaviour
         Vector2 pos = new Vector2(gameObject.transform.position.x,
                 gameObject.transform.position.y + 0.35f);
 
-        GameObject particle = (GameObject)Instantiate(setting.paryEff, pos, setting.paryEff.transform.rotation);
+        GameObject particle = Instantiate(setting.paryEff, pos, setting.paryEff.transform.rotation);
         // 1秒後に消去
         Destroy(particle, 1f);
 
@@ -897,7 +897,7 @@ public class EnemyScript : MonoBehaviour
 
         if(GetState.CheckMaterialDrop() || enemyID == 33)
         {
-            GameObject Drop = (GameObject)Instantiate(setting.dropMaterial, gameObject.GetComponent<SpriteRenderer>().bounds.center, setting.dropMaterial.transform.rotation);
+            GameObject Drop = Instantiate(setting.dropMaterial, gameObject.GetComponent<SpriteRenderer>().bounds.center, setting.dropMaterial.transform.rotation);
             Drop.GetComponent<DropMaterial>().setting = setting;
             setting.soundController.SoundPlay(76);
         }
@@ -1032,7 +1032,7 @@ public class EnemyScript : MonoBehaviour
             // The shot spawns at the sprite center, raised by column 10 in hundredths times scale,
             // and just in front in z. ID 27 shifts it 1 unit left.
             Vector3 shotpos = new Vector3(gameObject.GetComponent<SpriteRenderer>().bounds.center.x + Pcent, gameObject.GetComponent<SpriteRenderer>().bounds.center.y + ((EnemyData.EnemyDatas[enemyID, 10] / 100f) * enemyScal), transform.position.z - 0.01f);
-            GameObject Shot = (GameObject)Instantiate(enemyShotObj, shotpos, enemyShotObj.transform.rotation);
+            GameObject Shot = Instantiate(enemyShotObj, shotpos, enemyShotObj.transform.rotation);
             Shot.GetComponent<EnemyShot>().setting = setting;
             Shot.GetComponent<EnemyShot>().EnemyID = enemyID;
 
@@ -1060,7 +1060,7 @@ public class EnemyScript : MonoBehaviour
     /// </summary>
     private void HitAttack()
     {
-        if (setting.playerScript.GetComponent<PlayerScript>().skillMoveFlg && HitBackKeisuu > 0)
+        if (setting.playerScript.skillMoveFlg && HitBackKeisuu > 0)
         {
             HitDamage(1,0.6f,1,false,false,-1);
         }

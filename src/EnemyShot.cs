@@ -120,7 +120,7 @@ public class EnemyShot : MonoBehaviour {
 	/// 2.5 s.
 	/// </summary>
 	void InstanceCounterShot(){
-		GameObject obj = Instantiate(this.gameObject,gameObject.transform.position,gameObject.transform.rotation) as GameObject;
+		GameObject obj = Instantiate(this.gameObject,gameObject.transform.position,gameObject.transform.rotation);
 		obj.GetComponent<EnemyShot>().EnemyID = EnemyID;
 		obj.GetComponent<EnemyShot>().setting = setting;
 		obj.GetComponent<EnemyShot>().moveChangeFlg = true;

@@ -49,14 +49,14 @@ public class FloorBuilder : MonoBehaviour {
 		GameObject backgNormal = Resources.Load("StageObj/BackGround/BackBround" + GlobalParam.stageNum + "_0") as GameObject;
 		GameObject backgCaves = Resources.Load("StageObj/BackGround/BackBround" + GlobalParam.stageNum + "_1") as GameObject;
 
-		GameObject obj = Instantiate(backgNormal) as GameObject;
+		GameObject obj = Instantiate(backgNormal);
 		BackgroundController[] bkControl = obj.GetComponentsInChildren<BackgroundController>();
 		// Each background prefab is expected to hold at least two BackgroundController children.
 		bkControl[0].setting = setting;
 		bkControl[1].setting = setting;
 		obj.transform.parent = mainCamera;
 
-		GameObject obj2 = Instantiate(backgCaves) as GameObject;
+		GameObject obj2 = Instantiate(backgCaves);
 		BackgroundController[] bkControl2 = obj2.GetComponentsInChildren<BackgroundController>();
 		bkControl2[0].setting = setting;
 		bkControl2[1].setting = setting;
@@ -64,7 +64,7 @@ public class FloorBuilder : MonoBehaviour {
 
 		if(GameData.StageDatas[GlobalParam.stageNum,6] == 1){
 			GameObject stageObj = Resources.Load("StageObj/StageObj/StageObj_" + GlobalParam.stageNum) as GameObject;
-			GameObject stageobj = Instantiate(stageObj) as GameObject;
+			GameObject stageobj = Instantiate(stageObj);
 			stageobj.transform.parent = mainCamera;
 		}
 
@@ -143,7 +143,7 @@ public class FloorBuilder : MonoBehaviour {
 		if(GlobalParam.floorCount < 0){
 			// Floor n sits at n*floorMargin + Xpos; indices -2 and -1 land left of the start.
 			Vector3 pos = new Vector3(GlobalParam.floorCount * floorMargin + Xpos,yPos,0);
-			GameObject obj = Instantiate(defaltFloor,pos,defaltFloor.transform.rotation) as GameObject;
+			GameObject obj = Instantiate(defaltFloor,pos,defaltFloor.transform.rotation);
 			obj.GetComponent<ObjGrupe>().setting = setting;
 		}
 		else if(GlobalParam.floorCount == maxStageNum){
@@ -152,7 +152,7 @@ public class FloorBuilder : MonoBehaviour {
 				// Area 10 shifts its goal floor 1.35 units to the right.
 				pos = new Vector3(GlobalParam.floorCount * floorMargin + Xpos + 1.35f,yPos,0);
 			}
-			GameObject obj = Instantiate(GoalFloor,pos,GoalFloor.transform.rotation) as GameObject;
+			GameObject obj = Instantiate(GoalFloor,pos,GoalFloor.transform.rotation);
 			obj.GetComponent<ObjGrupe>().setting = setting;
 		}else{
 			GameObject[] obj_Level;
@@ -183,7 +183,7 @@ public class FloorBuilder : MonoBehaviour {
 			
 			int randam = Random.Range(0,obj_Level.Length);
 			Vector3 pos = new Vector3(GlobalParam.floorCount * floorMargin + Xpos,yPos,0);
-			GameObject obj = Instantiate(obj_Level[randam],pos,obj_Level[randam].transform.rotation) as GameObject;
+			GameObject obj = Instantiate(obj_Level[randam],pos,obj_Level[randam].transform.rotation);
 			obj.GetComponent<ObjGrupe>().setting = setting;
 		}
 		GlobalParam.floorCount++;

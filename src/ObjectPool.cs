@@ -40,7 +40,7 @@ public class ObjectPool : MonoBehaviour {
 			}
 		}
 		if(obj == null){
-			obj = Instantiate(prefab[n],pos,rot) as GameObject;
+			obj = Instantiate(prefab[n],pos,rot);
 			pool[n].Add(obj);
 		}
 		obj.transform.position = pos;

@@ -127,7 +127,7 @@ public class PlayerScript : MonoBehaviour {
 		skillDoFlg = true;
 		skillMoveFlg = PlayerData.SkillDatas[id,6] == 1;
 		skillCoolTime[slot] = PlayerData.SkillDatas[id,1];
-		nowSkill = Instantiate(skillObj[id],_transForm.position + new Vector3(0.4f * Facing(),0.2f,0),skillObj[id].transform.rotation) as GameObject;
+		nowSkill = Instantiate(skillObj[id],_transForm.position + new Vector3(0.4f * Facing(),0.2f,0),skillObj[id].transform.rotation);
 		nowSkill.tag = PlayerData.SkillDatas[id,4] == 1 ? "ShotCounter" : "PlayerSkill";
 		nowSkill.GetComponent<SkillObj>().skillData = PlayerData.SkillDatas;
 		nowSkill.GetComponent<SkillObj>().skillIndex = id;

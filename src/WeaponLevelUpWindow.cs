@@ -207,7 +207,7 @@ public class WeaponLevelUpWindow : MonoBehaviour {
 
 	private void StartLevelUpEff (int type) {
 		setting.soundController.SoundPlay (7);
-		GameObject levelUpObj = Instantiate (levelUpNumObj) as GameObject;
+		GameObject levelUpObj = Instantiate (levelUpNumObj);
 
 		// Parenting under the canvas makes the number render with the UI; levelUpObjPos is indexed
 		// by type.
