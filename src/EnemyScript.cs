@@ -756,12 +756,12 @@ public class EnemyScript : MonoBehaviour
 
         if (shotFlg || SkillAttackFlg)
         {
-            GameObject cri = setting.Pool.InstangeObj6(pos, gameObject.transform.rotation);
+            setting.Pool.InstangeObj6(pos, gameObject.transform.rotation);
           
         }
         else
         {
-            GameObject paticle = setting.Pool.InstangeObj2(pos, gameObject.transform.rotation);
+            setting.Pool.InstangeObj2(pos, gameObject.transform.rotation);
            
         }
 
@@ -846,7 +846,7 @@ public class EnemyScript : MonoBehaviour
         Vector2 pos = new Vector2(gameObject.transform.position.x,
             gameObject.transform.position.y + 0.35f);
 
-        GameObject paticle = setting.Pool.InstangeObj2(pos, gameObject.transform.rotation);
+        setting.Pool.InstangeObj2(pos, gameObject.transform.rotation);
 
 
 

@@ -205,20 +205,19 @@ public class HomeControoler : MonoBehaviour
     {
         if (PlayerPrefs.HasKey("GetLoginBunasTime"))
         {
-            string tmpString = PlayerPrefs.GetString("GetLoginBunasTime");
             // Convert.ToInt64 throws on a non-numeric string, so the key must only ever be written
             // by GetLoginBunas as a tick count.
-            long tmpLong = System.Convert.ToInt64(tmpString);
+            long loginTime = Convert.ToInt64(PlayerPrefs.GetString("GetLoginBunasTime"));
 
             // Ticks are 100 ns units, so dividing by 10 and then 1,000,000 gives seconds and by 60
-            // gives minutes, despite the variable name. One day is 864,000,000,000 ticks, which
-            // becomes 86,400 seconds and then 1440 minutes.
-            long haveTimeHour = (DateTime.Now.Ticks - tmpLong) / 10 / 1000000 / 60;
+            // gives minutes. One day is 864,000,000,000 ticks, which becomes 86,400 seconds and
+            // then 1440 minutes.
+            long haveTimeMinute = (DateTime.Now.Ticks - loginTime) / 10 / 1000000 / 60;
 
             // The reward is granted once 1440 minutes (24 hours) have passed since the last claim,
             // measured from the claim time rather than the calendar day. The stored value is local
             // DateTime ticks, so a clock change on the device moves this window.
-            if (haveTimeHour >= 1440)
+            if (haveTimeMinute >= 1440)
             {
                 GetLoginBunas();
             }
@@ -249,10 +248,8 @@ public class HomeControoler : MonoBehaviour
         logionBunasSoulText.text = "x " + (500 + PlayerPrefs.GetInt("StartStageNum")*500).ToString();
 
 
-        long time = DateTime.Now.Ticks;
-
         // Stamping the claim time here starts the next 24-hour window from this moment.
-        PlayerPrefs.SetString("GetLoginBunasTime", time.ToString());
+        PlayerPrefs.SetString("GetLoginBunasTime", DateTime.Now.Ticks.ToString());
 
         bage[0].SetActive(true);
         bageText[0].text = PlayerPrefs.GetInt("ParkGatyaTcikets").ToString();
