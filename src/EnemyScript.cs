@@ -1024,14 +1024,14 @@ public class EnemyScript : MonoBehaviour
     {
         if (!deadFlg)
         {
-            float Pcent = 0;
+            float shotOffsetX = 0;
             if (enemyID == 27)
             {
-                Pcent = -1;
+                shotOffsetX = -1;
             }
             // The shot spawns at the sprite center, raised by column 10 in hundredths times scale,
             // and just in front in z. ID 27 shifts it 1 unit left.
-            Vector3 shotpos = new Vector3(gameObject.GetComponent<SpriteRenderer>().bounds.center.x + Pcent, gameObject.GetComponent<SpriteRenderer>().bounds.center.y + ((EnemyData.EnemyDatas[enemyID, 10] / 100f) * enemyScal), transform.position.z - 0.01f);
+            Vector3 shotpos = new Vector3(gameObject.GetComponent<SpriteRenderer>().bounds.center.x + shotOffsetX, gameObject.GetComponent<SpriteRenderer>().bounds.center.y + ((EnemyData.EnemyDatas[enemyID, 10] / 100f) * enemyScal), transform.position.z - 0.01f);
             GameObject Shot = Instantiate(enemyShotObj, shotpos, enemyShotObj.transform.rotation);
             Shot.GetComponent<EnemyShot>().setting = setting;
             Shot.GetComponent<EnemyShot>().EnemyID = enemyID;
@@ -1066,8 +1066,8 @@ public class EnemyScript : MonoBehaviour
         }
         else if(Random.Range(0,100) < GlobalParam.abirty[4] && HitBackKeisuu > 0)
         {
-            float hitba = gameObject.transform.position.x - setting.playerObj.position.x;
-            HitDamage(hitba, hitba, hitba, false, false,-1);
+            float hitbackAve = gameObject.transform.position.x - setting.playerObj.position.x;
+            HitDamage(hitbackAve, hitbackAve, hitbackAve, false, false,-1);
             body2d.velocity = new Vector2(2, 2);
             setting.playerScript.DoCounter();
         }

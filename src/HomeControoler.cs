@@ -76,7 +76,7 @@ public class HomeControoler : MonoBehaviour
         else
         {
             GlobalParam.windowOpenFlg[0] = false;
-            bool flg = false;
+            bool tyutorealFlg = false;
 
             if (PlayerPrefs.GetInt("GameDataDellFlg") == 1)
             {
@@ -93,7 +93,7 @@ public class HomeControoler : MonoBehaviour
 
                             // This flag suppresses the login bonus further down, so the tutorial
                             // text and the bonus window never open together.
-                            flg = true;
+                            tyutorealFlg = true;
                         }
                     }
                 }
@@ -143,7 +143,7 @@ public class HomeControoler : MonoBehaviour
                 GlobalParam.windowOpenFlg[0] = true;
                 Invoke("CallTyutoreal4", 1.0f);
             }
-            else if (!flg && PlayerPrefs.GetInt("TrainingTyutorealFlg5") != 0)
+            else if (!tyutorealFlg && PlayerPrefs.GetInt("TrainingTyutorealFlg5") != 0)
             {
                 CheckRoginBunas();
             }

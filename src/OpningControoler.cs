@@ -31,7 +31,7 @@ public class OpningControoler : MonoBehaviour {
     /// Column 0 is the line text and column 1 is the TextLabel index it goes to: 0 is narration,
     /// and in the ending 1 and 2 also switch which charaText is visible.
     /// </summary>
-    private string[,] TyutorealTextJP = new string[,]
+    private string[,] OpningTextJP = new string[,]
     {
         {"かつて\n\n人間と魔族による\n\n地上の覇権を巡る争いがあった","0"},
 	    {"強大な力を誇る魔族に対して\n\n人間は次第に劣勢に立たされていった", "0"},
@@ -51,7 +51,7 @@ public class OpningControoler : MonoBehaviour {
 	    {"グウェインは\n\nアレスに復讐を果たすべく\n\nかつての力を取り戻す旅に\n\n出たのだった", "0"}
     };
 
-    private string[,] TyutorealTextEN = new string[,]
+    private string[,] OpningTextEN = new string[,]
     {
         { "Long, long ago,", "0"},
 	    {"a man discovered alchemy. ", "0"},
@@ -192,9 +192,9 @@ public class OpningControoler : MonoBehaviour {
 
             // This only shows label 0 when some row's label column equals nowID, which starts at
             // 0.
-            for (int i = 0; i < TyutorealTextJP.GetLength(0); i++)
+            for (int i = 0; i < OpningTextJP.GetLength(0); i++)
             {
-                if (int.Parse(TyutorealTextJP[i, 1]) == nowID)
+                if (int.Parse(OpningTextJP[i, 1]) == nowID)
                 {
                     clickActive = false;
                     seenObj.SetActive(true);
@@ -261,11 +261,11 @@ public class OpningControoler : MonoBehaviour {
         {
             if (GlobalParam.langage == 0)
             {
-                targetStr = TyutorealTextJP;
+                targetStr = OpningTextJP;
             }
             else
             {
-                targetStr = TyutorealTextEN;
+                targetStr = OpningTextEN;
             }
         }
 
@@ -325,11 +325,11 @@ public class OpningControoler : MonoBehaviour {
             else {
                 if (GlobalParam.langage == 0)
                 {
-                    targetStr = TyutorealTextJP;
+                    targetStr = OpningTextJP;
                 }
                 else
                 {
-                    targetStr = TyutorealTextEN;
+                    targetStr = OpningTextEN;
                 }
             }
 
@@ -368,9 +368,9 @@ public class OpningControoler : MonoBehaviour {
             }
         }
         else {
-            if (nowTextNum < TyutorealTextJP.GetLength(0))
+            if (nowTextNum < OpningTextJP.GetLength(0))
             {
-                ShowText(int.Parse(TyutorealTextJP[nowTextNum, 1]));
+                ShowText(int.Parse(OpningTextJP[nowTextNum, 1]));
             }
             else
             {
