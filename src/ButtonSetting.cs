@@ -70,7 +70,7 @@ public class ButtonSetting : MonoBehaviour {
 		// Ignored while the confirm window is open.
 		if(!yesNoWindow.activeSelf){
 
-			soundController.SoundPlay (0);
+			soundController.SoundPlay (SoundData.ClickSound);
 
 			ButtonMoveFlg = true;
 			moveTarget = buttonID;
@@ -84,7 +84,7 @@ public class ButtonSetting : MonoBehaviour {
 
 	private void OnSwipe (DragInfo sw) {
 		if(ButtonMoveFlg){
-			soundController.SoundPlay (0);
+			soundController.SoundPlay (SoundData.ClickSound);
 			// The chosen button follows every drag event until EndSetButton clears the flag.
 			Button[moveTarget].transform.position = sw.pos;
 		}
@@ -93,7 +93,7 @@ public class ButtonSetting : MonoBehaviour {
 
 	//調整終了（適応か否か確認する）
 	public void EndSetting(){
-		soundController.SoundPlay (0);
+		soundController.SoundPlay (SoundData.ClickSound);
 		yesNoWindow.SetActive (true);
 		yesNowindowText.text = "変更したボタン配置を適応しますか？";
 		yesNoWindowType = 0;
@@ -101,14 +101,14 @@ public class ButtonSetting : MonoBehaviour {
 
 	//リセットする（デフォルトの配置に戻すか否か確認）
 	public void ResetSetting(){
-		soundController.SoundPlay (0);
+		soundController.SoundPlay (SoundData.ClickSound);
 		yesNoWindow.SetActive (true);
 		yesNowindowText.text = "デフォルトのボタン配置に戻しますか？";
 		yesNoWindowType = 1;
 	}
 
 	public void YesButton(){
-		soundController.SoundPlay (0);
+		soundController.SoundPlay (SoundData.ClickSound);
 		if(yesNoWindowType == 0){
 			EndSettingDo();
 		}else{
@@ -118,7 +118,7 @@ public class ButtonSetting : MonoBehaviour {
 	}
 
 	public void NoButton(){
-		soundController.SoundPlay (0);
+		soundController.SoundPlay (SoundData.ClickSound);
 		yesNoWindow.SetActive (false);
 	}
 

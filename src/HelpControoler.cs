@@ -183,7 +183,7 @@ public class HelpControoler : MonoBehaviour {
 	/// never leaves the current topic.
 	/// </summary>
 	private void ShowText(int num){
-		soundController.SoundPlay (0);
+		soundController.SoundPlay (SoundData.ClickSound);
 		nowTextNum = num;
 		string[,] helpText = GlobalParam.langage==0 ? HelpTextJP : HelpTextEn;
 

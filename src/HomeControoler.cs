@@ -291,7 +291,7 @@ public class HomeControoler : MonoBehaviour
                 {
                     if (seFlg)
                     {
-                        setting.soundController.SoundPlay(0);
+                        setting.soundController.SoundPlay(SoundData.ClickSound);
                     }
 
                     GlobalParam.windowOpenFlg[0] = true;
@@ -340,7 +340,7 @@ public class HomeControoler : MonoBehaviour
                 {
                     if (seFlg)
                     {
-                        setting.soundController.SoundPlay(0);
+                        setting.soundController.SoundPlay(SoundData.ClickSound);
                     }
 
                     GlobalParam.windowOpenFlg[0] = true;
@@ -381,7 +381,7 @@ public class HomeControoler : MonoBehaviour
 
                 if (seFlg)
                 {
-                    setting.soundController.SoundPlay(0);
+                    setting.soundController.SoundPlay(SoundData.ClickSound);
                 }
 
                 GlobalParam.windowOpenFlg[0] = true;
@@ -416,7 +416,7 @@ public class HomeControoler : MonoBehaviour
     {
         if (!GlobalParam.windowOpenFlg[0])
         {
-            setting.soundController.SoundPlay(0);
+            setting.soundController.SoundPlay(SoundData.ClickSound);
 
             GlobalParam.windowOpenFlg[0] = true;
 
@@ -452,7 +452,7 @@ public class HomeControoler : MonoBehaviour
                 }
                 else
                 {
-                    setting.soundController.SoundPlay(0);
+                    setting.soundController.SoundPlay(SoundData.ClickSound);
 
                     GlobalParam.windowOpenFlg[0] = true;
                     meinMenuButton.SetActive(false);
@@ -497,7 +497,7 @@ public class HomeControoler : MonoBehaviour
             {
                 setting.aDController.HideAd();
 
-                setting.soundController.SoundPlay(0);
+                setting.soundController.SoundPlay(SoundData.ClickSound);
                 GlobalParam.windowOpenFlg[0] = true;
 
                 meinMenuButton.SetActive(false);
@@ -530,7 +530,7 @@ public class HomeControoler : MonoBehaviour
         {
             if (!GlobalParam.windowOpenFlg[0])
             {
-                setting.soundController.SoundPlay(0);
+                setting.soundController.SoundPlay(SoundData.ClickSound);
 
                 GlobalParam.windowOpenFlg[0] = true;
                 meinMenuButton.SetActive(false);
@@ -564,7 +564,7 @@ public class HomeControoler : MonoBehaviour
     {
         if (!GlobalParam.windowOpenFlg[0])
         {
-            setting.soundController.SoundPlay(0);
+            setting.soundController.SoundPlay(SoundData.ClickSound);
 
             meinMenuButton.SetActive(false);
 
@@ -597,7 +597,7 @@ public class HomeControoler : MonoBehaviour
                 meinMenuButton.SetActive(false);
                 dungeonControoler.OpenDungeonWindow();
 
-                setting.soundController.SoundPlay(0);
+                setting.soundController.SoundPlay(SoundData.ClickSound);
             }            
         }
     }
@@ -638,7 +638,7 @@ public class HomeControoler : MonoBehaviour
 
                     demonsBonusWindow.OpenWindow();
 
-                    setting.soundController.SoundPlay(0);
+                    setting.soundController.SoundPlay(SoundData.ClickSound);
                 }
             }
         }

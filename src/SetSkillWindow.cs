@@ -38,7 +38,7 @@ public class SetSkillWindow : MonoBehaviour {
 	//所持アビリティを選ぶ
 	public void SelectSkill (int index) {
 		if (PlayerPrefs.HasKey ("SkillData" + index)) {
-			setting.soundController.SoundPlay (0);
+			setting.soundController.SoundPlay (SoundData.ClickSound);
 			selectSkill = index;
 			ShowSkill ();
 		}
@@ -58,7 +58,7 @@ public class SetSkillWindow : MonoBehaviour {
 				}
 			}
 		}
-		setting.soundController.SoundPlay (0);
+		setting.soundController.SoundPlay (SoundData.ClickSound);
 		PlayerPrefs.SetInt ("EquipeSkill_" + slot, skill);
 		selectSkill = -1;
 		ShowSkill ();

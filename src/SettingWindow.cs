@@ -37,7 +37,7 @@ public class SettingWindow : MonoBehaviour {
 
 	//ボタン配置設定へ
 	public void ButtonSettingButton () {
-		setting.soundController.SoundPlay (0);
+		setting.soundController.SoundPlay (SoundData.ClickSound);
 		Application.LoadLevel ("ButtonSetting");
 	}
 }

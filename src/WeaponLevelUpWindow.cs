@@ -206,7 +206,7 @@ public class WeaponLevelUpWindow : MonoBehaviour {
 
 
 	private void StartLevelUpEff (int type) {
-		setting.soundController.SoundPlay (7);
+		setting.soundController.SoundPlay (SoundData.LvupSound);
 		GameObject levelUpObj = Instantiate (levelUpNumObj);
 
 		// Parenting under the canvas makes the number render with the UI; levelUpObjPos is indexed
@@ -231,7 +231,7 @@ public class WeaponLevelUpWindow : MonoBehaviour {
 	public void MaterialChangeButton (int num) {
 		// This window is hidden while the material window is open for the chosen slot.
 		gameObject.SetActive (false);
-		setting.soundController.SoundPlay (0);
+		setting.soundController.SoundPlay (SoundData.ClickSound);
 		materialWindow.OpenWindow (num,0);
 	}
 }

@@ -44,7 +44,7 @@ public class YesNoButtonControoler : MonoBehaviour {
 	}
 
 	public void YesButton () {
-		setting.soundController.SoundPlay (0);
+		setting.soundController.SoundPlay (SoundData.ClickSound);
 		switch (type) {
 		case 0:
 			//所持枠が空いていなければ獲得しない
