@@ -110,8 +110,8 @@ public class FloorBuilder : MonoBehaviour {
 				obj_Level[e] = Resources.Load("StageObj/Level"+i+"/Stage" + GlobalParam.stageNum + "/Ground" + GlobalParam.stageNum + "_" + i + "_" + e) as GameObject;
 			}
 			for(int n = 0; n < GameData.FloorDatas[stageAreanum,i];n++){
-				// Each entry gets a random key from 0 to 9999; sorting on it (line 231) shuffles
-				// the floor order.
+				// Each entry gets a random key from 0 to 9999; sorting on it after this loop
+				// shuffles the floor order.
 				getFloorDataList.Add(new FloorDataList(i,Random.Range(0,10000)));
 			}
 		}
