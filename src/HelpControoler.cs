@@ -186,12 +186,7 @@ public class HelpControoler : MonoBehaviour {
 		soundController.SoundPlay (SoundData.ClickSound);
 		nowTextNum = num;
 		string[,] helpText = GlobalParam.langage==0 ? HelpTextJP : HelpTextEn;
-
-		if(GlobalParam.langage==0){
-			TextLabel.text = HelpTextJP[num,0];
-		}else{
-			TextLabel.text = HelpTextEn[num,0];
-		}
+		TextLabel.text = helpText[num,0];
 
 		// Row 0 has no previous row to compare, so the back button is hidden directly. Reading row
 		// -1 would throw.
